@@ -137,7 +137,7 @@ namespace TordaNor
             // later comes from the Score text label.
             score = new XNACS1Rectangle(new Vector2(60, 40), 50, 10)
             {
-                Color = Color.TransparentWhite,
+                Color = new Color(255, 255, 255, 0),
                 Label = "Score: " + totalScore,
                 LabelColor = Color.White
             };
@@ -161,7 +161,7 @@ namespace TordaNor
             dbConnection = new MySqlConnection();
             name = new XNACS1Rectangle(new Vector2(30, 40), 50, 10)
             {
-                Color = Color.TransparentWhite,
+                Color = new Color(255, 255, 255, 0),
                 Label = myName,
                 LabelColor = Color.White
             };

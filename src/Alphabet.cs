@@ -45,7 +45,7 @@ namespace TordaNor
         public Alphabet(Vector2 center)
         {
             Center = center;
-            Color = Color.TransparentWhite;
+            Color = new Color(255, 255, 255, 0);
             isAlph = false;
 
         }
@@ -65,7 +65,7 @@ namespace TordaNor
                     }
                     else
                     {
-                        TextureTintColor = Color.TransparentWhite;
+                        TextureTintColor = new Color(255, 255, 255, 0);
                     }
                     break;
                 default:

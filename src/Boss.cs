@@ -90,7 +90,7 @@ namespace TordaNor
             if (Lilly == currTarget)
             {
                 // A hero turned happy is dropped as target by acquiring a new one.
-                if (currTarget != null && (currTarget.getState() == State.Happy)) // improvised solution to removing hero as target
+                if (currTarget != null && (currTarget.getState() == Hero.State.dead)) // improvised solution to removing hero as target
                 {
                     AcquireTarget(heros);
                 }
@@ -206,21 +206,21 @@ namespace TordaNor
             ticks++;
             if (ticks % 40 == 0)
             {
-                m_bossSecondaryWeap.Shoot(Center, RotateAngle);
+                m_bossSecondaryWeap.Shoot(Center, RotateAngle, 0);
             }
             
             if (ticks % 60 == 0)
             {
-                this.m_bossWeapSet.Shoot(Center, RotateAngle);
+                this.m_bossWeapSet.Shoot(Center, RotateAngle, 0);
             }
             if (ticks % 50 == 0)
             {
-                m_bossSecondaryWeap.Shoot(Center, RotateAngle);
+                m_bossSecondaryWeap.Shoot(Center, RotateAngle, 0);
             }
 
             if (ticks % 70 == 0)
             {
-                this.m_bossWeapSet.Shoot(Center, RotateAngle);
+                this.m_bossWeapSet.Shoot(Center, RotateAngle, 0);
             }
         }
         

@@ -68,7 +68,7 @@ namespace TordaNor
             UpdateTarget(heros);
             // Assumes UpdateTarget always leaves a target set; a null target would throw here.
             // Clearing the aggro of a happy hero keeps that hero from being picked again at once.
-            if (currTarget.getState() == State.Happy)
+            if (currTarget.getState() == Hero.State.dead)
             {
                 if (currTarget.getController().getIndex() == PlayerIndex.One)
                 {
@@ -161,21 +161,21 @@ namespace TordaNor
             ticks++;
             if (ticks % 55 == 0)
             {
-                m_bossSecondaryWeap.Shoot(Center, RotateAngle);
+                m_bossSecondaryWeap.Shoot(Center, RotateAngle, 0);
             }
 
             if (ticks % 45 == 0)
             {
-                this.m_bossWeapSet.Shoot(Center, RotateAngle);
+                this.m_bossWeapSet.Shoot(Center, RotateAngle, 0);
             }
             if (ticks % 60 == 0)
             {
-                m_bossSecondaryWeap.Shoot(Center, RotateAngle);
+                m_bossSecondaryWeap.Shoot(Center, RotateAngle, 0);
             }
 
             if (ticks % 75 == 0)
             {
-                this.m_bossWeapSet.Shoot(Center, RotateAngle);
+                this.m_bossWeapSet.Shoot(Center, RotateAngle, 0);
             }
         }
 

@@ -107,7 +107,7 @@ namespace TordaNor
             UpdateTarget(heros);
             // A dead target loses its aggro, and a new target is picked before any state logic
             // uses it.
-            if (currTarget.getState() == Hero.HeroState.Dead)
+            if (currTarget.getState() == Hero.State.dead)
             {
                 if (currTarget.getController().getIndex() == PlayerIndex.One)
                 {

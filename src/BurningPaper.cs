@@ -1,6 +1,5 @@
 using Microsoft.Xna.Framework;
 using XNACS1Lib;
-using TordaNor.Osbtacles.Lvl1;
 
 namespace TordaNor
 {

@@ -79,7 +79,7 @@ namespace TordaNor
                    RotateAngle = degrees;
     
                    // If hero touches, allow item functionality
-                   if (hero.hitCircleCollision(this) && hero.getState() != Agent.AgentState.Death)
+                   if (hero.hitCircleCollision(this) && hero.getState() != Hero.State.dead)
                    {
                        // Collect does not stop tracking; the subclasses only take the drop out of
                        // the draw set.

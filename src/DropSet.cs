@@ -110,7 +110,7 @@ namespace TordaNor
                 j.TrackHero(Lilly);
                 // A dead hero cannot collect, so the drop stays in the list and keeps tracking
                 // until a living hero reaches it.
-                if (j.Collided(Lilly) && Lilly.getState() != Hero.State.Dead)
+                if (j.Collided(Lilly) && Lilly.getState() != Hero.State.dead)
                 {
                     // Collect runs before removal so the drop can still apply its effect to the
                     // hero.

@@ -115,11 +115,11 @@ namespace TordaNor {
                 this.hitCircle.RemoveFromAutoDrawSet();
                 
                 collideList = new LinkedList<XNACS1Rectangle>();
-                this.showDblShotTime = new XNACS1Rectangle(new Vector2(3f, 5f), 20, 5){Color = Color.TransparentWhite, LabelColor = Color.TransparentWhite };
+                this.showDblShotTime = new XNACS1Rectangle(new Vector2(3f, 5f), 20, 5){Color = new Color(255, 255, 255, 0), LabelColor = new Color(255, 255, 255, 0) };
 
                 this.aim = new XNACS1Circle(this.Center, 3);
                 this.aim.Texture = "trackball";
-                aim.TextureTintColor = Color.TransparentWhite;
+                aim.TextureTintColor = new Color(255, 255, 255, 0);
 
                 this.realheartbombs = new HeartExplosionSet(5);
                 for (i = 0; i < numBombs; i++)
@@ -430,7 +430,7 @@ namespace TordaNor {
             // block still zeroes the hero's velocity so no slide carries over.
             if (block.getOnScreenState() != Obstacle.ScreenState.OffScreen && this.getState() != State.dead)
             {
-                if (block.Collided(hitCircle) && block.getCollisionState() == Obstacle.CollisionState.NotEmpty)
+                if (block.Collided(hitCircle) && block.getCollisionState() == Obstacle.CollisionState.Solid)
                 {
                     block.getCollideObjects(this, collideList); // collideList is instantiated in the hero class
                     // The count is captured once before the loop, and each pass takes and removes
@@ -540,14 +540,14 @@ namespace TordaNor {
                 // Area damage reaches the hero whenever the block is damaging and the hero's
                 // centre is within range, even without contact; it is taken every frame that stays
                 // true.
-                if(block.getAoeDmgState() == Obstacle.aoeDamagingState.Damaging){
+                if(block.getAoeDmgState() == Obstacle.AoEDamageState.On){
                     float xVal = this.CenterX - block.CenterX;
                     float yVal = this.CenterY - block.CenterY;
                     if(Math.Sqrt((xVal * xVal) + (yVal * yVal) ) < block.getRange())
                         reduceHP((int)block.getDamage());
                 }
                     // Leaving a Slidy block zeroes the velocity so the slide stops at its edge.
-                    if (block.Collided(hitCircle) && block.getMovementChanger() == Obstacle.movementChangeState.Slow) 
+                    if (block.Collided(hitCircle) && block.getMovementChanger() == Obstacle.movementChangeState.Sticky) 
                 {
                     this.Center -= new Vector2(controller.LeftThumbCoords().X * 0.6f, controller.LeftThumbCoords().Y * 0.6f);
                     heroShield.adjustPosition(-new Vector2(controller.LeftThumbCoords().X * 0.6f, controller.LeftThumbCoords().Y * 0.6f));

@@ -143,8 +143,8 @@ namespace TordaNor
             {
                 topEcho = new XNACS1Rectangle(new Vector2(50.0f, 55.0f), 70.0f, 4.0f);
             }
-            botEcho = new XNACS1Rectangle(new Vector2(92.0f, 3.0f), 70.0f, 4.0f) { Color = Color.TransparentWhite };
-            topEcho.Color = Color.TransparentWhite;
+            botEcho = new XNACS1Rectangle(new Vector2(92.0f, 3.0f), 70.0f, 4.0f) { Color = new Color(255, 255, 255, 0) };
+            topEcho.Color = new Color(255, 255, 255, 0);
             topEcho.LabelColor = Color.White;
             botEcho.LabelColor = Color.White;
             zombies.pauseAnimation();
@@ -217,8 +217,8 @@ namespace TordaNor
             {
                 topEcho = new XNACS1Rectangle(new Vector2(50.0f, 55.0f), 70.0f, 4.0f);
             }
-            botEcho = new XNACS1Rectangle(new Vector2(92.0f, 3.0f), 70.0f, 4.0f) { Color = Color.TransparentWhite };
-            topEcho.Color = Color.TransparentWhite;
+            botEcho = new XNACS1Rectangle(new Vector2(92.0f, 3.0f), 70.0f, 4.0f) { Color = new Color(255, 255, 255, 0) };
+            topEcho.Color = new Color(255, 255, 255, 0);
             topEcho.LabelColor = Color.White;
             botEcho.LabelColor = Color.White;
             zombies.pauseAnimation();

@@ -2,9 +2,6 @@ using System;
 using System.Linq;
 using XNACS1Lib;
 using Microsoft.Xna.Framework;           
-using System.Media;
-using TordaNor.Obstacles;
-using TordaNor.GameTools;
 using TordaNor.Osbtacles.Lvl4;
 
 namespace TordaNor

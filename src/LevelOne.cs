@@ -188,7 +188,7 @@ namespace TordaNor
                 XNACS1Base.PlayBackgroundAudio("ZeroProjectKnightsOfDarkness", 0.7f);
                 // The boss is centered horizontally and placed 10 units below the top edge of the
                 // world.
-                Boss = new BossOne(new Vector2(XNACS1Base.World.WorldDimension.X / 2, XNACS1Base.World.WorldMax.Y - 10), 15, 17, 3000);
+                Boss = new BossOne(new Vector2(XNACS1Base.World.WorldDimension.X / 2, XNACS1Base.World.WorldMax.Y - 10), 15, 17, 3000, 0.5f, 0);
                 Boss.AcquireTarget(heros);
                 // Difficulty 6 is passed to the boss as 0; every other level is passed through
                 // unchanged.

@@ -7,6 +7,7 @@ namespace TordaNor
 {
     class LevelThree : Level 
     {
+        float trueWidth => World.WorldDimension.X;
         public LevelThree(HeroSet heros, int difficulty): base(heros, difficulty)
         {
             //change HP label colors for visiblity.

@@ -9,7 +9,7 @@ namespace TordaNor
     {
         protected XNACS1Rectangle hitBox1;
         public SnowBall(Vector2 Center)
-            : base(Center, 8, 8, State.Moving, CollisionState.Solid, AoEDamageState.Off, 0, 5, 4, 1, 4, true, 0.1f, "snowballsheet",movementChangeState.Normal)
+            : base(Center, 8, 8, State.Moving, CollisionState.Solid, AoEDamageState.Off, 0, 5, 4, 1, 4, true, 0.1f, "snowballsheet",movementChangeState.Normal, ShootOverState.Can)
         {
             //initializing to be invisible by making starting color alpha to 0
             Color invi = new Color() { A = 0 };

@@ -35,7 +35,7 @@ namespace TordaNor
             if (p != null) { p.addNumPerDrop(num); }
         }
         public void initParticleTrail(Vector2 cent,Vector2 velo,float Rate,int numParts,Particle.ColorChangeState r,Particle.ColorChangeState g,
-                                      Particle.ColorChangeState b,float colorSpd,float pLifetime,Microsoft.Xna.Framework.Graphics.Color color )
+                                      Particle.ColorChangeState b,float colorSpd,float pLifetime,Color color )
         {
             // Blue and green are passed in b, g order because the ParticleTrail parameters take
             // them in that order.

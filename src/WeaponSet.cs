@@ -491,7 +491,7 @@ namespace TordaNor
                     MoveSpitFromShield(aHero.getShield(), weaponList.ElementAt(wepCount));
                 }
                 Hero collidedZombie = weaponList.ElementAt(wepCount).HeroBulletCollision(aHero);
-                if (collidedZombie != null && !collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.Paused)
+                if (collidedZombie != null && !collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.dead)
                 {
                     Weapon temp = weaponList.ElementAt(wepCount);
                     temp.RemoveFromAutoDrawSet();
@@ -513,7 +513,7 @@ namespace TordaNor
                     if (hasStun)
                         aHero.addStunTimer(stunTimer);
                 }
-                else if (collidedZombie != null && collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.Paused)
+                else if (collidedZombie != null && collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.dead)
                 {
                     Weapon temp = weaponList.ElementAt(wepCount);
                     temp.Velocity = -temp.Velocity;

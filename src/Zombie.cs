@@ -396,22 +396,22 @@ namespace TordaNor
         {
             int num = XNACS1Base.RandomInt(1, 3);
 
-            if (num == 1 && heros.First().getState() != Hero.State.Dead)
+            if (num == 1 && heros.First().getState() != Hero.State.dead)
             {
                 currTarget = heros.First();
                 return;
             }
-            else if (num == 1 && heros.Last().getState() != Hero.State.Dead)
+            else if (num == 1 && heros.Last().getState() != Hero.State.dead)
             {
                 currTarget = heros.Last();
                 return;
             }
-            else if (num == 2 && heros.Last().getState() != Hero.State.Dead)
+            else if (num == 2 && heros.Last().getState() != Hero.State.dead)
             {
                 currTarget = heros.Last();
                 return;
             }
-            else if (num == 2 && heros.First().getState() != Hero.State.Dead)
+            else if (num == 2 && heros.First().getState() != Hero.State.dead)
             {
                 currTarget = heros.First();
                 return;
@@ -478,7 +478,7 @@ namespace TordaNor
         public void UpdateTarget(HeroSet heros)
         {
             // currTarget has to be set before this is called.
-            if (currTarget.getState() == Hero.State.Dead)
+            if (currTarget.getState() == Hero.State.dead)
             {
                 if (currTarget.getController().getIndex() == PlayerIndex.One)
                 {
@@ -494,13 +494,13 @@ namespace TordaNor
             if ((Player1Agro > Player2Agro && Player1Agro != 0) || (Player2Agro != 0))
             {
 
-                currTarget = (heros.First().getState() != Hero.State.Dead) ? heros.First() : heros.Last();
+                currTarget = (heros.First().getState() != Hero.State.dead) ? heros.First() : heros.Last();
                 return;
 
             }
             else if ((Player1Agro != 0) || (Player2Agro != 0))
             {
-                currTarget = (heros.Last().getState() != Hero.State.Dead) ? heros.Last() : heros.First();
+                currTarget = (heros.Last().getState() != Hero.State.dead) ? heros.Last() : heros.First();
                 return;
 
             }

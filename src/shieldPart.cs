@@ -27,7 +27,7 @@ namespace TordaNor
         {
             Radius = m_size;
             // The circle itself stays hidden; only the trail particles are seen.
-            Color = Color.TransparentWhite;
+            Color = new Color(255, 255, 255, 0);
             Center = initPos;
             Texture = tex;
             Visible = false;
@@ -48,7 +48,7 @@ namespace TordaNor
         public ShieldPart(Vector2 initPos, string tex, float speedMulti, int num)
         {
             Radius = m_size;
-            Color = Color.TransparentWhite;
+            Color = new Color(255, 255, 255, 0);
             Center = initPos;
             Texture = tex;
             m_speedMulti = speedMulti;
@@ -68,7 +68,7 @@ namespace TordaNor
         public ShieldPart(Vector2 initPos, string tex, Color color, float lifeTime, Particle.ColorChangeState r, Particle.ColorChangeState g, Particle.ColorChangeState b)
         {
             Radius = m_size;
-            Color = Color.TransparentWhite;
+            Color = new Color(255, 255, 255, 0);
             Center = initPos;
             Texture = tex;
             Visible = false;

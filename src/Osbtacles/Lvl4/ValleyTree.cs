@@ -19,8 +19,8 @@ namespace TordaNor.Osbtacles.Lvl4
                                                0f, 0, 0, 0, 0, false, 0f, "sungvalleytree1",
                                                Obstacle.movementChangeState.Normal, Obstacle.ShootOverState.Cant)
 		{
-			Microsoft.Xna.Framework.Graphics.Color noColor, invisColor;
-			invisColor = new Microsoft.Xna.Framework.Graphics.Color ();
+			Color noColor, invisColor;
+			invisColor = new Color ();
 			noColor = invisColor;
 			// Setting alpha to 0 makes the hitbox invisible while it still collides.
 			noColor.A = 0;

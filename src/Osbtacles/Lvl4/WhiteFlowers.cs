@@ -11,7 +11,7 @@ namespace TordaNor.Osbtacles.Lvl4
         readonly XNACS1Rectangle hitBox2;
         //initializing to be invisible by making starting color alpha 0
         readonly Color invi = new Color() { A = 0 };
-        public WhiteFlowers(Vector2 center) : base(center, 15, 13, State.Static, CollisionState.Solid, AoEDamageState.Off, 0, 0, 0, 0, 0, false, 0, "flowers3", movementChangeState.Normal)
+        public WhiteFlowers(Vector2 center) : base(center, 15, 13, State.Static, CollisionState.Solid, AoEDamageState.Off, 0, 0, 0, 0, 0, false, 0, "flowers3", movementChangeState.Normal, ShootOverState.Can)
         {
             hitBox1 = new XNACS1Rectangle(new Vector2(CenterX, CenterY - 4), 4, 4);
             hitBox2 = new XNACS1Rectangle(new Vector2(CenterX, CenterY + 3), 9, 5);
