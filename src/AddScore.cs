@@ -153,6 +153,7 @@ namespace TordaNor
             ConnectionString += "User ID=" + Username + ";";
             ConnectionString += "Password=" + Password + ";";
             ConnectionString += "Initial Catalog=" + Database;
+            ConnectionString = Environment.GetEnvironmentVariable("TORDANOR_DB_CONNECTION") ?? ConnectionString;
 
             // sql query for getting the top ten scores
             getTopTen = "SELECT * FROM Scores ORDER by Score DESC LIMIT 11";
@@ -184,6 +185,7 @@ namespace TordaNor
             {
                 // The connection string is assigned on every call; if an earlier failure disposed
                 // the connection, this and Open throw again into the catch below.
+                dbConnection.Close();
                 dbConnection.ConnectionString = ConnectionString;
                 dbConnection.Open();
             }

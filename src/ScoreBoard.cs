@@ -47,6 +47,7 @@ class ScoreBoard : BaseMenu
           ConnectionString+= "User ID=DB_USER;";
           ConnectionString+= "Password=DB_PASSWORD;";
           ConnectionString+= "Initial Catalog=zombie_scores";
+          ConnectionString = Environment.GetEnvironmentVariable("TORDANOR_DB_CONNECTION") ?? ConnectionString;
           getTopTen = "SELECT * FROM Scores ORDER by Score DESC LIMIT 10";	
 	
           dbConnection = new MySqlConnection();
@@ -61,6 +62,7 @@ class ScoreBoard : BaseMenu
     {
         try
         {
+            dbConnection.Close();
             dbConnection.ConnectionString = ConnectionString;
             dbConnection.Open();
         }
