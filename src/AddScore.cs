@@ -242,19 +242,22 @@ namespace TordaNor
                     break;
                 }
             }
+            // A score that beats no row comes after all of them.
+            if (!complete)
+            {
+                i += 2;
+            }
             // Example: the player beats the third row, so the scan stops with i = 6, giving i / 2
-            // = 3 and "3rd place". If no row is beaten among 11 rows, i = 22 and i / 2 = 11, so
-            // the screen hides.
+            // = 3 and "3rd place". A place past the top ten hides the screen.
             if (i / 2 < 11)
             {
-                // When the player beats the very first row, next is 0 and the label reads "0th
-                // place"; the rank only counts the rows that scored higher.
+                // The rank counts the rows that scored at least as high, plus one.
                 int next = i / 2;
                 string str = next.ToString();
                 int length = str.Length - 1;
                 string suffix;
                 // Only the last digit picks the suffix, so 11 would read "11st"; since next stays
-                // below 11 here, only 0 to 10 ever reach this.
+                // below 11 here, only 1 to 10 ever reach this.
                 if (str[length] == '1')
                 {
                     suffix = "st";
@@ -666,7 +669,7 @@ namespace TordaNor
                     XNACS1Base.PlayACue("click");
                     // At the right edge of a row, or on Done, moving right goes back to the start
                     // of that row. Count − 5 is the first item of the bottom row.
-                    if ((curIndex % 10 == 0 && curIndex != 0) || curIndex == letterList.Count - 1)
+                    if (curIndex % 11 == 10 || curIndex == letterList.Count - 1)
                     {
                         if (curIndex == letterList.Count - 1)
                         {
@@ -674,7 +677,7 @@ namespace TordaNor
                         }
                         else
                         {
-                            curIndex -= 11;
+                            curIndex -= 10;
                         }
                     }
                     else

@@ -481,7 +481,8 @@ namespace TordaNor
                     pause.Pop();
                 }
                 pause.Update();
-                if (pause.getState() == Pause.MenuState.Unselected)
+                // Continue or B hides the menu and resumes; an open menu keeps the game paused.
+                if (pause.isHiding() && pause.getState() != Pause.MenuState.Exit)
                 {
                     unPause();
                     pause.setState(Pause.MenuState.Unselected);

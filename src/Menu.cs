@@ -524,8 +524,8 @@ namespace TordaNor
         public void updateAddingScores()
         {
             playerScore.Update();
-            // The score board opens once the entry screen is left unselected or closes.
-            if(playerScore.getState() == AddScore.MenuState.Unselected || playerScore.isHiding())
+            // The score board opens once a name is saved or the entry screen closes.
+            if(playerScore.getState() == AddScore.MenuState.Selected || playerScore.isHiding())
             {
                 mLevelState = LevelState.ShowingScore;
                 showScores.Pop();
@@ -539,7 +539,7 @@ namespace TordaNor
         {
             //Just updating the showscores alone.
             showScores.Update();
-            if(showScores.getState() == ScoreBoard.MenuState.Unselected || showScores.isHiding())
+            if(showScores.getState() == ScoreBoard.MenuState.Selected || showScores.isHiding())
             {
                 showScores.Hide();
                 // Clearing hiding gives control back to the main menu.
@@ -635,10 +635,7 @@ namespace TordaNor
 
                     if (lvl3.getState() == Level.GameState.Win || lvl3.getState() == Level.GameState.GameOver)
                     {
-                        if (lvl3.getState() == Level.GameState.Win)
-                        {
-                            won = true;
-                        }
+                        won = lvl3.getState() == Level.GameState.Win;
 
                         lvl3.MASSDESTRUCTION();
 
@@ -696,10 +693,7 @@ namespace TordaNor
                 {
                     mState = MenuState.Main;
 
-                    if (lvl2.getState() == Level.GameState.Win)
-                    {
-                        won = true;
-                    }
+                    won = lvl2.getState() == Level.GameState.Win;
                    
                     lvl2.MASSDESTRUCTION();
 
@@ -751,12 +745,8 @@ namespace TordaNor
             }
             else
             {
-                // Won is set on every frame while the message shows, and is cleared only when it
-                // is used to start the next level.
-                if (lvl1.getState() == Level.GameState.Win)
-                {
-                    won = true;
-                }
+                // Won says whether the level that just ended was won.
+                won = lvl1.getState() == Level.GameState.Win;
 
                 lvl1.ShowGameOverMessage();
 

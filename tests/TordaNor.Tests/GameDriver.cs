@@ -62,6 +62,39 @@ namespace TordaNor.Tests
         /// <summary>Moves the highlight by one entry with the left stick (the menu reads it every fourth frame).</summary>
         public void Move(Keys key) => Hold(4, key);
 
+        /// <summary>Player count, then difficulty, each picked with A on its first entry.</summary>
+        public void PickOnePlayerVeryEasy()
+        {
+            Press(Keys.Enter);
+            Frames(4);
+            Press(Keys.Enter);
+            Frames(4);
+        }
+
+        /// <summary>New Game from the main menu; the level is built and in its intro.</summary>
+        public LevelOne StartNewGame()
+        {
+            Press(Keys.Enter);
+            Frames(4);
+            PickOnePlayerVeryEasy();
+            return (LevelOne)Field(Menu, "lvl1");
+        }
+
+        /// <summary>Level Select, the level at this index of the prompt, one player, very easy.</summary>
+        public void SelectLevel(params Keys[] moves)
+        {
+            for (int i = 0; i < 4; i++) Move(Keys.S);
+            Press(Keys.Enter);
+            Frames(4);
+            foreach (var key in moves) Move(key);
+            Press(Keys.Enter);
+            Frames(4);
+            PickOnePlayerVeryEasy();
+        }
+
+        public static void SetState(Level level, Level.GameState state) =>
+            typeof(Level).GetField("mCurrentState", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(level, state);
+
         public bool Drawn(string texture) => XNACS1Primitive.DrawSet.Any(p => p.Texture == texture);
 
         public string Highlighted => XNACS1Primitive.DrawSet.OfType<MenuSelection>()

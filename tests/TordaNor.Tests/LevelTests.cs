@@ -1,30 +1,17 @@
+using System.Linq;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
+using XNACS1Lib;
 
 namespace TordaNor.Tests
 {
     public class LevelTests
     {
-        /// <summary>Player count, then difficulty, each picked with A on its first entry.</summary>
-        static void PickOnePlayerVeryEasy(GameDriver driver)
-        {
-            driver.Press(Keys.Enter);
-            driver.Frames(4);
-            driver.Press(Keys.Enter);
-            driver.Frames(4);
-        }
-
         [Fact]
         public void LevelSelectThenPlayersThenDifficultyStartsTheChosenLevel()
         {
             var driver = new GameDriver().ToMainMenu();
-            for (int i = 0; i < 4; i++) driver.Move(Keys.S);
-            driver.Press(Keys.Enter);
-            driver.Frames(4);
-            driver.Move(Keys.D);
-            driver.Press(Keys.Enter);
-            driver.Frames(4);
-            PickOnePlayerVeryEasy(driver);
+            driver.SelectLevel(Keys.D);
 
             Assert.Equal(Menu.LevelState.Three, GameDriver.Field(driver.Menu, "mLevelState"));
             Assert.NotNull(GameDriver.Field(driver.Menu, "lvl3"));
@@ -35,11 +22,7 @@ namespace TordaNor.Tests
         public void NewGameStartsLevelOneWhoseIntroGivesWayToPlay()
         {
             var driver = new GameDriver().ToMainMenu();
-            driver.Press(Keys.Enter);
-            driver.Frames(4);
-            PickOnePlayerVeryEasy(driver);
-
-            var level = (LevelOne)GameDriver.Field(driver.Menu, "lvl1");
+            var level = driver.StartNewGame();
             Assert.NotNull(level);
             driver.Frames(2);
             Assert.Equal(Level.GameState.Intro, level.getState());
@@ -51,12 +34,59 @@ namespace TordaNor.Tests
             driver.Hold(10, Keys.D);
             Assert.True(lilly.CenterX > startX + 2);
 
-            int shots = Count(driver, "LillyWeapon");
+            int shots = Count("LillyWeapon");
             driver.Hold(20, Keys.Up);
-            Assert.True(Count(driver, "LillyWeapon") > shots);
+            Assert.True(Count("LillyWeapon") > shots);
         }
 
-        static int Count(GameDriver driver, string texture) =>
-            System.Linq.Enumerable.Count(XNACS1Lib.XNACS1Primitive.DrawSet, p => p.Texture == texture && p.IsInAutoDrawSet());
+        static int Count(string texture) => XNACS1Primitive.DrawSet.Count(p => p.Texture == texture);
+
+        [Fact]
+        public void PauseHoldsWithItsMenuUntilContinueBOrStartAndExitEndsTheLevel()
+        {
+            var driver = new GameDriver().ToMainMenu();
+            var level = driver.StartNewGame();
+            driver.Frames(130);
+            bool Paused() => (bool)GameDriver.Field(level, "paused");
+
+            foreach (var resume in new[] { Keys.Enter, Keys.Back, Keys.Escape })
+            {
+                driver.Press(Keys.Escape);
+                driver.Frames(30);
+                Assert.True(Paused());
+                Assert.True(driver.Drawn("menuContinue"));
+                driver.Press(resume);
+                Assert.False(Paused());
+                Assert.False(driver.Drawn("menuContinue"));
+                Assert.Equal(Level.GameState.Invasion, level.getState());
+            }
+
+            driver.Press(Keys.Escape);
+            driver.Move(Keys.S);
+            driver.Press(Keys.Enter);
+            Assert.Equal(Level.GameState.GameOver, level.getState());
+        }
+
+        [Fact]
+        public void ALostNewGameLevelReturnsToTheMenuAfterAnEarlierWonLevelSelectGame()
+        {
+            var driver = new GameDriver().ToMainMenu();
+            driver.SelectLevel();
+            var won = (LevelOne)GameDriver.Field(driver.Menu, "lvl1");
+            GameDriver.SetState(won, Level.GameState.Win);
+            driver.Frames(2);
+            driver.Press(Keys.Enter);
+            Assert.Equal(Menu.LevelState.None, GameDriver.Field(driver.Menu, "mLevelState"));
+
+            for (int i = 0; i < 4; i++) driver.Move(Keys.W);
+            var lost = driver.StartNewGame();
+            for (int i = 0; i < 20000 && lost.getState() != Level.GameState.GameOver; i++) driver.Frames(1);
+            Assert.Equal(Level.GameState.GameOver, lost.getState());
+            driver.Press(Keys.Back);   // the level itself takes A on its game-over screen
+
+            Assert.Equal(Menu.LevelState.None, GameDriver.Field(driver.Menu, "mLevelState"));
+            Assert.Null(GameDriver.Field(driver.Menu, "lvl2"));
+            Assert.True(driver.Drawn("menunewgame"));
+        }
     }
 }

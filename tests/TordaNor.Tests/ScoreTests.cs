@@ -63,39 +63,76 @@ namespace TordaNor.Tests
         [Fact]
         public void ScoreEntryRanksANewScoreOrHidesWhenItRanksNowhere()
         {
-            Store(("Top", 900), ("Low", 100));
             var driver = new GameDriver().ToMainMenu();
             var entry = (AddScore)GameDriver.Field(driver.Menu, "playerScore");
-            entry.openConnection();
-            entry.Pop(500);
-            Assert.False(entry.isHiding());
-            Assert.Equal("2nd place", Text((TextLabel)GameDriver.Field(entry, "Place")));
+            string Place(int score)
+            {
+                entry.openConnection();
+                entry.Pop(score);
+                return entry.isHiding() ? null : Text((TextLabel)GameDriver.Field(entry, "Place"));
+            }
 
+            Store();
+            Assert.Equal("1st place", Place(500));
+            Store(("Top", 900), ("Low", 100));
+            Assert.Equal("2nd place", Place(500));
+            Assert.Equal("3rd place", Place(50));
+            Store(Enumerable.Range(1, 10).Select(i => ("P" + i, 1000 + i)).ToArray());
+            Assert.Null(Place(5));
             Store(Enumerable.Range(1, 11).Select(i => ("P" + i, 1000 + i)).ToArray());
-            entry.openConnection();
-            entry.Pop(5);
-            Assert.True(entry.isHiding());
+            Assert.Null(Place(5));
+        }
+
+        /// <summary>Level four from Level Select, played as the last level of a New Game and lost.</summary>
+        static (AddScore entry, int score) EntryAfterLevelFour(GameDriver driver)
+        {
+            driver.SelectLevel(Keys.D, Keys.S);
+            var level = (LevelFour)GameDriver.Field(driver.Menu, "lvl4");
+            typeof(Menu).GetField("newGame", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(driver.Menu, true);
+            GameDriver.SetState(level, Level.GameState.GameOver);
+            driver.Frames(2);
+            int score = level.getPlayer1Score();
+            driver.Press(Keys.Back);
+            Assert.Equal(Menu.LevelState.AddingScore, GameDriver.Field(driver.Menu, "mLevelState"));
+            return ((AddScore)GameDriver.Field(driver.Menu, "playerScore"), score);
         }
 
         [Fact]
-        public void DoneSavesTheTypedNameAndScore()
+        public void AfterLevelFourDoneSavesTheTypedNameAndTheBoardStaysUntilClosed()
         {
             Store(("Top", 900));
             var driver = new GameDriver().ToMainMenu();
-            var entry = (AddScore)GameDriver.Field(driver.Menu, "playerScore");
-            entry.openConnection();
-            entry.Pop(500);
-            var frames = new XNACS1Lib.XNACS1Base();   // samples the keys; only the entry screen is updated
-            void Frame() { frames.Step(); entry.Update(); }
-            void Press(Keys key) { XNACS1Lib.XNACS1Base.GamePad.HeldKeys.Add(key); for (int i = 0; i < 4; i++) Frame(); XNACS1Lib.XNACS1Base.GamePad.HeldKeys.Clear(); Frame(); Frame(); }
+            var (entry, score) = EntryAfterLevelFour(driver);
+            driver.Frames(30);
+            Assert.False(entry.isHiding());
 
-            Press(Keys.Enter);      // 'A' is the first letter
-            Press(Keys.W);          // up from A wraps to '7'
-            Press(Keys.A);          // left from '7' goes to Done
-            Press(Keys.Enter);
+            driver.Press(Keys.Enter);   // 'A' is the first letter
+            driver.Move(Keys.W);        // up from A wraps to '7'
+            driver.Move(Keys.A);        // left from '7' goes to Done
+            driver.Press(Keys.Enter);
+            Assert.Contains(("Zombie001A", score), Stored());
 
-            Assert.Equal(AddScore.MenuState.Selected, entry.getState());
-            Assert.Contains(("Zombie001A", 500), Stored());
+            var board = (ScoreBoard)GameDriver.Field(driver.Menu, "showScores");
+            driver.Frames(30);
+            Assert.Equal(Menu.LevelState.ShowingScore, GameDriver.Field(driver.Menu, "mLevelState"));
+            Assert.False(board.isHiding());
+            driver.Press(Keys.Enter);
+            Assert.True(board.isHiding());
+            Assert.False((bool)GameDriver.Field(driver.Menu, "hiding"));
+        }
+
+        [Fact]
+        public void RightAlongALetterRowWrapsToItsStart()
+        {
+            Store();
+            var driver = new GameDriver().ToMainMenu();
+            var (entry, _) = EntryAfterLevelFour(driver);
+            for (int row = 0; row < 3; row++)
+            {
+                for (int i = 0; i < 11; i++) driver.Move(Keys.D);
+                Assert.Equal(row * 11, GameDriver.Field(entry, "curIndex"));
+                driver.Move(Keys.S);
+            }
         }
     }
 }
