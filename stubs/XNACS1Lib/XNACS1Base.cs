@@ -18,7 +18,7 @@ namespace XNACS1Lib
         static SoundEffectInstance background;
         static XNACS1Base running;
         Host host;
-        bool started;
+        bool started, disposed;
 
         public static XNACS1World World { get; } = new XNACS1World();
         public static XNACS1GamePad GamePad { get; } = new XNACS1GamePad();
@@ -45,12 +45,21 @@ namespace XNACS1Lib
             }
         }
 
+        /// <summary>
+        /// The running game stops its music. Any other instance is a level being torn down: the
+        /// first call takes every shape off the screen, and the menu puts its own back.
+        /// </summary>
         public void Dispose()
         {
             if (running == this)
             {
                 StopBackgroundAudio();
             }
+            else if (!disposed)
+            {
+                XNACS1Primitive.DrawSet.Clear();
+            }
+            disposed = true;
         }
 
         /// <summary>Calls InitializeWorld once; the host does this when its window is ready.</summary>

@@ -68,6 +68,24 @@ namespace TordaNor.Tests
         }
 
         [Fact]
+        public void AWonNewGameLevelGoesOnToTheNextWithTheSameHero()
+        {
+            var driver = new GameDriver().ToMainMenu();
+            var first = driver.StartNewGame();
+            Hero lilly = first.getHeros().First();
+            GameDriver.SetState(first, Level.GameState.Win);
+            driver.Frames(2);
+            driver.Press(Keys.Enter);
+
+            var second = (LevelTwo)GameDriver.Field(driver.Menu, "lvl2");
+            Assert.Same(lilly, second.getHeros().First());
+            driver.Frames(130);
+            Assert.Equal(Level.GameState.Invasion, second.getState());
+            Assert.Contains(lilly, XNACS1Primitive.DrawSet);
+            Assert.False(driver.Drawn("menunewgame"));
+        }
+
+        [Fact]
         public void ALostNewGameLevelReturnsToTheMenuAfterAnEarlierWonLevelSelectGame()
         {
             var driver = new GameDriver().ToMainMenu();
@@ -87,6 +105,7 @@ namespace TordaNor.Tests
             Assert.Equal(Menu.LevelState.None, GameDriver.Field(driver.Menu, "mLevelState"));
             Assert.Null(GameDriver.Field(driver.Menu, "lvl2"));
             Assert.True(driver.Drawn("menunewgame"));
+            Assert.DoesNotContain(XNACS1Primitive.DrawSet, p => p is Obstacle || p is Hero);
         }
     }
 }
