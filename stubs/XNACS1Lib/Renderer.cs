@@ -106,11 +106,10 @@ namespace XNACS1Lib
             if (p.TextureName != "")
             {
                 Texture2D tex = p.TextureName == null ? null : Load(p.TextureName);
-                Color color = tex == null ? p.Color : p.TextureTintColor;
-                if (tex == null && p.TextureName != null)
-                {
-                    color = new Color(p.Color.ToVector4() * p.TextureTintColor.ToVector4());
-                }
+                // A texture is tinted; a missing one leaves its placeholder: Color, tinted.
+                Color color = tex != null ? p.TextureTintColor
+                    : p.TextureName == null ? p.Color
+                    : new Color(p.Color.ToVector4() * p.TextureTintColor.ToVector4());
                 Rectangle source;
                 if (tex == null)
                 {
