@@ -103,12 +103,12 @@ namespace XNACS1Lib
             Vector2 position = ToScreen(p.Center);
             Vector2 size = p.Size * Scale;
             float rotation = -MathHelper.ToRadians(p.RotateAngle);
-            if (p.TextureName != "")
+            if (p.Texture != "")
             {
-                Texture2D tex = p.TextureName == null ? null : Load(p.TextureName);
+                Texture2D tex = p.Texture == null ? null : Load(p.Texture);
                 // A texture is tinted; a missing one leaves its placeholder: Color, tinted.
                 Color color = tex != null ? p.TextureTintColor
-                    : p.TextureName == null ? p.Color
+                    : p.Texture == null ? p.Color
                     : new Color(p.Color.ToVector4() * p.TextureTintColor.ToVector4());
                 Rectangle source;
                 if (tex == null)

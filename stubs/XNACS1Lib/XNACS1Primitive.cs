@@ -24,7 +24,6 @@ namespace XNACS1Lib
         int beginFrame, endFrame, ticksPerFrame, ticks;
         SpriteSheetAnimationMode mode;
         internal bool SpriteSheetOn, Additive, Shown = true;
-        internal string TextureName;
 
         protected XNACS1Primitive()
         {
@@ -87,7 +86,7 @@ namespace XNACS1Lib
         public bool ShouldTravel { get; set; }
 
         /// <summary>null fills with Color; "" draws only the label.</summary>
-        public string Texture { get => TextureName; set => TextureName = value; }
+        public string Texture { get; set; }
         public Color TextureTintColor { get; set; } = Color.White;
         /// <summary>A grey that shows on the white background and darkens where shapes overlap.</summary>
         public Color Color { get; set; } = new Color(150, 150, 150, 110);
