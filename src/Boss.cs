@@ -41,8 +41,9 @@ namespace TordaNor
             float aSpeed, float attkRate) : base(centerPos, aWidth, aHeight, hitPoints, aSpeed, attkRate, 35f, false)
         {
 
-            // The boss builds its own health bar here, placed 12 units above its center.
-            this.HPgfx = new hpBar(hitPoints, new Vector2(Center.X, Center.Y + 12f), 20f, 5f, "bossHPBar");  // create the gfx here for boss (bc speed)
+            // The boss builds its own health bar here, placed 7 units above its center so that the
+            // whole bar stays below the top edge for a boss created 10 below it.
+            this.HPgfx = new hpBar(hitPoints, new Vector2(Center.X, Center.Y + 7f), 20f, 5f, "bossHPBar");  // create the gfx here for boss (bc speed)
             this.HPgfx.setTravel(false); // boss health bar doesn't move
             m_curState = BossState.Pace;
 

@@ -108,23 +108,24 @@ namespace TordaNor
 
             if (twoPlayerMode)
             {
-                // Player two starts beyond WorldMax.X, to the right of player one.
-                Doggy = new Hero(new Vector2(World.WorldMax.X + 25.0f, 7.0f), "Doggy", PlayerIndex.Two, twoPlayerMode);
+                // Player two starts to the right of player one.
+                Doggy = new Hero(new Vector2(World.WorldMax.X / 2.0f + 25.0f, 7.0f), "Doggy", PlayerIndex.Two, twoPlayerMode);
                 heros.Add(Doggy);
             }
             drops = new DropSet();
             // This is a full-screen black overlay with alpha 0, kept out of the auto-draw set
             // until pauseGame adds it.
-            screenFade = new XNACS1Rectangle(new Vector2(World.WorldMax.X, World.WorldMax.Y / 2.0f), 120.0f, 70.0f);
+            screenFade = new XNACS1Rectangle(new Vector2(World.WorldMax.X / 2.0f, World.WorldMax.Y / 2.0f), 120.0f, 70.0f);
             Color temp = Color.Black;
             temp.A = 0;
             screenFade.Color = temp;
             screenFade.RemoveFromAutoDrawSet();
             zombies = new ZombieSet();
-            message = new PopupWindow("", World.WorldMax.X, World.WorldMax.Y / 2 + 7.0f, 50.0f, 28.0f, "DarkForest");
-            message3 = new PopupWindow("Game Over :(", World.WorldMax.X, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
-            message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X, World.WorldMax.Y / 2, 70.0f, 40.0f, "popupHearts");
-            message5 = new PopupWindow("Paused",World.WorldMax.X, World.WorldMax.Y / 2, mLevelTimeDelta, 5.0f, "popupHearts");
+            message = new PopupWindow("", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 7.0f, 50.0f, 28.0f, "DarkForest");
+            message3 = new PopupWindow("Game Over :(", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
+            message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "popupHearts");
+            // "Paused" sits just above the pause menu, which is 20 high and centred on the screen.
+            message5 = new PopupWindow("Paused",World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, mLevelTimeDelta, 5.0f, "popupHearts");
             message3.LabelColor = Color.White;
             message.RemoveFromAutoDrawSet();
             message3.RemoveFromAutoDrawSet();
@@ -151,7 +152,7 @@ namespace TordaNor
             heros.Pause();
             obstacles.Pause();
             // The pause menu is built hidden and undrawn. Update pops it only while paused.
-            pause = new Pause(World.WorldMax.X + 50.0f, World.WorldMin.X + 50.0f, World.WorldMax.Y + 28.0f, World.WorldMin.Y + 28.0f);
+            pause = new Pause(World.WorldMax.X, World.WorldMin.X, World.WorldMax.Y, World.WorldMin.Y);
             pause.Hide();
             pause.RemoveFromAutoDrawSet();
             message.AddToAutoDrawSet();
@@ -192,16 +193,16 @@ namespace TordaNor
             heros.healHP();
             
             drops = new DropSet();
-            screenFade = new XNACS1Rectangle(new Vector2(World.WorldMax.X, World.WorldMax.Y / 2.0f), 120.0f, 70.0f);
+            screenFade = new XNACS1Rectangle(new Vector2(World.WorldMax.X / 2.0f, World.WorldMax.Y / 2.0f), 120.0f, 70.0f);
             Color temp = Color.Black;
             temp.A = 0;
             screenFade.Color = temp;
             screenFade.RemoveFromAutoDrawSet();
             zombies = new ZombieSet();
-            message = new PopupWindow("", World.WorldMax.X, World.WorldMax.Y / 2 + 7.0f, 50.0f, 27.0f, "DarkForest");
-            message3 = new PopupWindow("Game Over :(", World.WorldMax.X, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
-            message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X, World.WorldMax.Y / 2, 60.0f, 40.0f, "popupHearts");
-            message5 = new PopupWindow("Paused", World.WorldMax.X, World.WorldMax.Y / 2, mLevelTimeDelta, 5.0f, "popupHearts");
+            message = new PopupWindow("", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 7.0f, 50.0f, 27.0f, "DarkForest");
+            message3 = new PopupWindow("Game Over :(", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
+            message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X / 2, World.WorldMax.Y / 2, 60.0f, 40.0f, "popupHearts");
+            message5 = new PopupWindow("Paused", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, mLevelTimeDelta, 5.0f, "popupHearts");
             message.RemoveFromAutoDrawSet();
             message4.RemoveFromAutoDrawSet();
             message5.RemoveFromAutoDrawSet();
@@ -227,7 +228,7 @@ namespace TordaNor
             // The saved heroes must be targets before play. The fresh-hero path gets this through
             // InitializeZombies alone.
             zombies.AcquireTargets(heros);
-            pause = new Pause(World.WorldMax.X + 50.0f, World.WorldMin.X + 50.0f, World.WorldMax.Y + 28.0f, World.WorldMin.Y + 28.0f);
+            pause = new Pause(World.WorldMax.X, World.WorldMin.X, World.WorldMax.Y, World.WorldMin.Y);
             pause.Hide();
             pause.RemoveFromAutoDrawSet();
             message3.RemoveFromAutoDrawSet();

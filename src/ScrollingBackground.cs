@@ -23,7 +23,7 @@ namespace TordaNor
             tiles = new LinkedList<XNACS1Rectangle>();
             for (int i = 0; i < 12; i++)
             {
-                tiles.AddLast(new XNACS1Rectangle(new Vector2(XNACS1Rectangle.World.WorldMax.X, tileCoordinate), 100f, 56.25f));
+                tiles.AddLast(new XNACS1Rectangle(new Vector2(XNACS1Rectangle.World.WorldMax.X / 2, tileCoordinate), 100f, 56.25f));
                 tiles.Last().VelocityY = -scrollSpeed;
                 tiles.Last().VelocityX = 0;
                 tileCoordinate += XNACS1Rectangle.World.WorldMax.Y;
@@ -42,7 +42,7 @@ namespace TordaNor
            tiles = new LinkedList<XNACS1Rectangle>();
            for (int i = 0; i < 12; i++)
            {
-               tiles.AddLast(new XNACS1Rectangle(new Vector2(XNACS1Rectangle.World.WorldMax.X, tileCoordinate), 100f, 112.5f));
+               tiles.AddLast(new XNACS1Rectangle(new Vector2(XNACS1Rectangle.World.WorldMax.X / 2, tileCoordinate), 100f, 112.5f));
                tiles.Last().VelocityY = -scrollSpeed;
                tiles.Last().VelocityX = 0;
                tileCoordinate += 112.5f;

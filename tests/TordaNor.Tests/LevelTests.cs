@@ -55,6 +55,11 @@ namespace TordaNor.Tests
                 driver.Frames(30);
                 Assert.True(Paused());
                 Assert.True(driver.Drawn("menuContinue"));
+                var shown = XNACS1Primitive.DrawSet.Where(p => p is MenuSelection || p.Label == "Paused").ToList();
+                Assert.Equal(3, shown.Count);
+                Assert.All(shown, p => Assert.True(p.MinBound.X >= 0 && p.MinBound.Y >= 0
+                    && p.MaxBound.X <= XNACS1Base.World.WorldMax.X && p.MaxBound.Y <= XNACS1Base.World.WorldMax.Y));
+                Assert.False(shown.Single(p => p.Label == "Paused").Collided(XNACS1Primitive.DrawSet.OfType<Pause>().Single()));
                 driver.Press(resume);
                 Assert.False(Paused());
                 Assert.False(driver.Drawn("menuContinue"));
