@@ -189,14 +189,16 @@ namespace TordaNor
                 dbConnection.ConnectionString = ConnectionString;
                 dbConnection.Open();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                // A failed open is swallowed after disposal, so callers carry on with a connection
-                // that is not open, and their own query is where the error comes out.
+                // A failed open is reported and the disposed connection is replaced by a closed
+                // one, which getScores and insertScore leave alone and the next open tries again.
+                Console.WriteLine(e.Message);
                 if (dbConnection != null)
                 {
                     dbConnection.Dispose();
                 }
+                dbConnection = new MySqlConnection();
             }
         }
 
@@ -209,6 +211,12 @@ namespace TordaNor
             // works out to the number of rows passed over.
             int i = 0;
             bool complete = false;
+            // Without an open connection the score cannot be ranked or saved, so the screen hides.
+            if (dbConnection.State != ConnectionState.Open)
+            {
+                Hide();
+                return;
+            }
             DataSet ds = new DataSet();
             MySqlDataAdapter dataadapter = new MySqlDataAdapter(getTopTen, dbConnection);
             // Fill opens the connection itself if it is closed and closes it again afterwards.
@@ -292,6 +300,10 @@ namespace TordaNor
             // The connection is opened a second time here, because Update calls openConnection
             // just before calling this method.
             openConnection();
+            if (dbConnection.State != ConnectionState.Open)
+            {
+                return;
+            }
             MySqlCommand cmd = new MySqlCommand();
             cmd.Connection = dbConnection;
             String insertQuery = "INSERT INTO Scores (Name, Score) VALUES(@name, @score)";
@@ -408,8 +420,8 @@ namespace TordaNor
         /// <param name="twoPlayers">represents a two player game</param>
         public void Pop(int theScore, bool twoPlayers)
         {
-            // Unlike the single-player Pop, this one draws and shows everything even when
-            // getScores has hidden the screen, because hiding is reset to false afterwards.
+            // As in the single-player Pop, hiding is cleared before getScores, and a score that
+            // getScores hides is not shown.
             directions.AddToAutoDrawSet();
             Texture = "1Player";
             maxLength = 11;
@@ -418,18 +430,21 @@ namespace TordaNor
             twoPlayerMode = true;
             totalScore = theScore.ToString();
             intScore = theScore;
-            getScores();
-            Score.loadString(totalScore);
-            TopOfAutoDrawSet();
-            AddToAutoDrawSet();
-            Name.AddToAutoDrawSet();
-            Name.TopOfAutoDrawSet();
-            Score.AddToAutoDrawSet();
-            Score.TopOfAutoDrawSet();
-            Place.AddToAutoDrawSet();
-            Place.TopOfAutoDrawSet();
             hiding = false;
-            directions.TopOfAutoDrawSet();
+            getScores();
+            if (!hiding)
+            {
+                Score.loadString(totalScore);
+                TopOfAutoDrawSet();
+                AddToAutoDrawSet();
+                Name.AddToAutoDrawSet();
+                Name.TopOfAutoDrawSet();
+                Score.AddToAutoDrawSet();
+                Score.TopOfAutoDrawSet();
+                Place.AddToAutoDrawSet();
+                Place.TopOfAutoDrawSet();
+                directions.TopOfAutoDrawSet();
+            }
         }
 
         /// <summary>

@@ -66,14 +66,16 @@ class ScoreBoard : BaseMenu
             dbConnection.ConnectionString = ConnectionString;
             dbConnection.Open();
         }
-        catch (Exception) 
+        catch (Exception e) 
         {
-            // If opening fails, the connection is disposed. getScores then runs against it and its
-            // Fill call will throw.
+            // If opening fails, the error is reported and the disposed connection is replaced by
+            // a closed one, so getScores loads nothing and the next Pop tries again.
+            Console.WriteLine(e.Message);
             if (dbConnection != null) 
             {
                 dbConnection.Dispose();
             }
+            dbConnection = new MySqlConnection();
         }	
     }
 
@@ -90,6 +92,10 @@ class ScoreBoard : BaseMenu
         if (Names.Count > 0) 
         {
             Names.Clear();
+        }
+        if (dbConnection.State != ConnectionState.Open)
+        {
+            return;
         }
         DataSet ds = new DataSet();
         var adapter = new MySqlDataAdapter(getTopTen, dbConnection);
@@ -168,6 +174,8 @@ class ScoreBoard : BaseMenu
         }
         hiding = true;
         mState = MenuState.Unselected;
+        // Pop opens the connection again.
+        dbConnection.Close();
     }
 
 

@@ -34,6 +34,7 @@ namespace TordaNor
             Alphabet potentialLetter = findDeadLetter(letter);
             if (potentialLetter != null)
             {
+                potentialLetter.setLetterSize(letterSize);
                 switch (currAlignment)
                 {
                     case Alignment.Left:
@@ -50,7 +51,7 @@ namespace TordaNor
                         {
                             xPos += letterSize / 1.9f;
                             potentialLetter.CenterX = xPos;
-
+                            xPos += letterSize / 13;
                         }
                         else
                         {
@@ -97,8 +98,8 @@ namespace TordaNor
                                 charac.CenterX -= letterSize / 5.8f;
                             }
                             xPos += letterSize / 5.8f;
-                            xPos -= letterSize / 2.9f / 6;
                             potentialLetter.CenterX = xPos;
+                            xPos -= letterSize / 2.9f / 6;
                         }
                         else if (letter == 'm' || letter == 'M')
                         {
@@ -143,8 +144,8 @@ namespace TordaNor
                     else if (letter == 'm' || letter == 'M')
                     {
                         potentialLetter = new ScoreAlphabet(new Vector2(xPos += letterSize / 1.9f, yPos), letter, color, letterSize);
-                        // On this creation path 'm' gets an extra letterSize/13 of spacing after
-                        // it, which the recycled path does not add.
+                        // 'm' gets an extra letterSize/13 of spacing after it, as on the recycled
+                        // path.
                         xPos += letterSize / 13;
 
                     }

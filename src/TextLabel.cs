@@ -112,21 +112,42 @@ namespace TordaNor
                 // The removed letter object is kept in deadList so that a later addLetter of the
                 // same character can reuse it instead of creating a new one.
                 deadList.AddLast(labelList.Last());
-                // The cursor steps back by the same width that was used to place this letter, so
-                // that adding and removing a letter return to the same place.
+                // The step is the width that addLetter used to place this letter. The cursor goes
+                // back to where it was before the letter was added, and the letters that were
+                // shifted left for it move back, so adding and removing return to the same place.
+                float step;
                 if (labelList.Last().getLetter() == 'I' || labelList.Last().getLetter() == 'i')
                 {
-                    xPos -= letterSize / 2.9f;
+                    step = letterSize / 2.9f;
                 }
                 else if (labelList.Last().getLetter() == 'M' || labelList.Last().getLetter() == 'm')
                 {
-                    xPos -= letterSize / 1.9f;
+                    step = letterSize / 1.9f;
                 }
                 else
                 {
-                    xPos -= letterSize / 2.22f;
+                    step = letterSize / 2.22f;
                 }
                 labelList.RemoveLast();
+                switch (currAlignment)
+                {
+                    case Alignment.Left:
+                        xPos = deadList.Last().CenterX - step;
+                        break;
+                    case Alignment.Right:
+                        foreach (Alphabet move in labelList)
+                        {
+                            move.CenterX += step;
+                        }
+                        break;
+                    case Alignment.Center:
+                        foreach (Alphabet move in labelList)
+                        {
+                            move.CenterX += step / 2;
+                        }
+                        xPos = deadList.Last().CenterX - step / 2;
+                        break;
+                }
             }
         }
 
@@ -136,11 +157,12 @@ namespace TordaNor
         /// <param name="letter">letter to be added</param>
         public virtual void addLetter(char letter)
         {
-            // A dead letter found for this character is moved back into the label, and only its x
-            // position is set. Its y, colour and size are the ones it had when it was created.
+            // A dead letter found for this character is moved back into the label at the
+            // label's current letter size. Its y and colour are the ones it had when it was created.
             Alphabet create = findDeadLetter(letter);
             if (create != null)
             {
+                create.setLetterSize(letterSize);
                 switch (currAlignment)
                 {
                     case Alignment.Left:
@@ -157,6 +179,7 @@ namespace TordaNor
                         {
                             xPos += letterSize / 1.9f;
                             create.CenterX = xPos;
+                            xPos += letterSize / 13;
                         }
                         else
                         {
@@ -201,8 +224,8 @@ namespace TordaNor
                             // the step and the cursor moves right by half. For a normal letter
                             // with size 8 that is 8 / 4.44 ≈ 1.8 each way.
                             xPos += letterSize / 5.8f;
-                            xPos -= letterSize / 2.9f / 6;
                             create.CenterX = xPos;
+                            xPos -= letterSize / 2.9f / 6;
                         }
                         else if (letter == 'm' || letter == 'M')
                         {
@@ -240,9 +263,8 @@ namespace TordaNor
                         else if (letter == 'm' || letter == 'M')
                         {
                             create = new Alphabet(new Vector2(xPos += letterSize / 1.9f, yPos), letter, color, letterSize);
-                            // The Left path for a new 'M' adds letterSize / 13 (≈ 0.62 at size 8),
-                            // which the reused-letter branch does not, so the spacing can differ
-                            // depending on whether a letter was reused.
+                            // An 'M' leaves letterSize / 13 (≈ 0.62 at size 8) more room after it,
+                            // the same as in the reused-letter branch.
                             xPos += letterSize / 13;
                         }
                         else
@@ -384,10 +406,9 @@ namespace TordaNor
                     labelList.Last().RemoveFromAutoDrawSet();
                     labelList.RemoveLast();
                 }
-                // The cursor goes back to the start only when old letters existed; on an empty
-                // label xPos is still at permX unless removeLast has moved it.
-                xPos = permX;
             }
+            // The cursor goes back to the start, also on a label that removeLast emptied.
+            xPos = permX;
             for (int i = 0; i < labelWord.Length; ++i)
             {
                 addLetter(labelWord[i]);

@@ -146,9 +146,8 @@ namespace TordaNor
                             }
                             xPos += letterSize / 9.8f;
                             currentLetter = new ChainAlphabet(new Vector2(xPos, yPos), letter, color);
-                            // This step back is twice the one in the reuse path, so a '1' leaves a
-                            // different gap here.
-                            xPos -= (letterSize / 4.9f * 2) / 3;
+                            // Same narrow-'1' step back as in the reuse path.
+                            xPos -= (letterSize / 4.9f) / 3;
                         }
                         else
                         {

@@ -81,6 +81,62 @@ namespace TordaNor.Tests
             Assert.Null(Place(5));
             Store(Enumerable.Range(1, 11).Select(i => ("P" + i, 1000 + i)).ToArray());
             Assert.Null(Place(5));
+
+            // A two-player total that ranks nowhere hides the screen too.
+            entry.openConnection();
+            entry.Pop(5, true);
+            Assert.True(entry.isHiding());
+            Assert.False(driver.Drawn("addDirections"));
+        }
+
+        [Fact]
+        public void ScoreBoardWithTheServerDownOpensEmptyAndLoadsOnceItIsBack()
+        {
+            Store(("Top", 900));
+            var driver = new GameDriver().ToMainMenu();
+            var board = (ScoreBoard)GameDriver.Field(driver.Menu, "showScores");
+            var connectionString = typeof(ScoreBoard).GetField("ConnectionString", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+            string reachable = (string)connectionString.GetValue(board);
+            connectionString.SetValue(board, "Server=localhost;Port=1;User ID=nobody;Password=none;Database=none");
+            for (int i = 0; i < 5; i++) driver.Move(Keys.S);
+            driver.Press(Keys.Enter);
+            Assert.False(board.isHiding());
+            Assert.Empty((IEnumerable<TextLabel>)GameDriver.Field(board, "Names"));
+
+            driver.Press(Keys.Enter);
+            connectionString.SetValue(board, reachable);
+            driver.Frames(4);
+            driver.Press(Keys.Enter);
+            Assert.Equal("1  Top", Text(((IEnumerable<TextLabel>)GameDriver.Field(board, "Names")).First()));
+            driver.Press(Keys.Enter);
+            Assert.Equal(System.Data.ConnectionState.Closed, ((MySqlConnection)GameDriver.Field(board, "dbConnection")).State);
+        }
+
+        static List<double> Centers(TextLabel label) =>
+            ((IEnumerable<Alphabet>)GameDriver.Field(label, "labelList")).Select(a => System.Math.Round((double)a.CenterX, 3)).ToList();
+
+        [Fact]
+        public void ErasedAndRetypedLettersSitAndSizeLikeFreshOnes()
+        {
+            foreach (var alignment in new[] { TextLabel.Alignment.Left, TextLabel.Alignment.Right, TextLabel.Alignment.Center })
+            {
+                var fresh = new TextLabel(50, 10, Microsoft.Xna.Framework.Color.White);
+                fresh.setAlignment(alignment);
+                fresh.loadString("AiMx");
+                var typed = new TextLabel(50, 10, Microsoft.Xna.Framework.Color.White);
+                typed.setAlignment(alignment);
+                typed.loadString("AiMq");
+                for (int i = 0; i < 3; i++) typed.removeLast();
+                foreach (char letter in "iMx") typed.addLetter(letter);
+                Assert.Equal(Centers(fresh), Centers(typed));
+            }
+
+            var label = new TextLabel(50, 10, Microsoft.Xna.Framework.Color.White);
+            label.loadString("AB");
+            label.removeLast();
+            label.setLetterSize(5);
+            label.addLetter('B');
+            Assert.Equal(5, ((IEnumerable<Alphabet>)GameDriver.Field(label, "labelList")).Last().Width);
         }
 
         /// <summary>Level four from Level Select, played as the last level of a New Game and lost.</summary>
