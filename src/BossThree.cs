@@ -24,7 +24,7 @@ namespace TordaNor
         private Vector2 m_chargePoint;
         private bool m_chargeStarted = false;
         private float m_chargeTimer = 100f;
-        private float m_chargeAttkTimer = 20f;
+        private float m_chargeAttkTimer = 0f;
         private int m_enrageCount = 0;
         /// <summary>
         /// The size at construction, which the boss shrinks back to after a burst.
@@ -126,7 +126,8 @@ namespace TordaNor
                     break;
             }
 
-            if (m_curState != BossState.Die || m_curState == BossState.Hit)
+            // Update runs once per hero, so only the target's update shoots.
+            if ((m_curState != BossState.Die || m_curState == BossState.Hit) && Lilly == currTarget)
             {
                 shootAtHero(currTarget);
             }
@@ -259,8 +260,7 @@ namespace TordaNor
 
             if (m_chargeTimer < 0)
             {
-                // The charge locks the hero's position once. m_chargeAttkTimer is 0 on first use
-                // only if it began at 0; it starts at 20, so the first window just counts it down.
+                // The charge locks the hero's position once, when no charge is running.
                 if (m_chargeAttkTimer == 0 && !m_chargeStarted)
                 {
                     m_chargeStarted = true;

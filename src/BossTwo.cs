@@ -131,7 +131,8 @@ namespace TordaNor
 			case BossState.Attack:
 				if (m_goHome) {
 					ResetPos ();
-					shootAtHero (currTarget);
+					if (Lilly == currTarget)
+						shootAtHero (currTarget);
 				}
 				else {
 					// Attack and Move act only when the hero passed in is the current target, so
@@ -148,7 +149,9 @@ namespace TordaNor
 			case BossState.Pace:						//Boss is paceing in sine wave path.
 				if (m_goHome)
 					ResetPos ();						//Reset the boss if home variable is up.
-				shootAtHero (currTarget);				//Shoot at the closest hero.
+				// Update runs once per hero, so only the target's update shoots.
+				if (Lilly == currTarget)
+					shootAtHero (currTarget);			//Shoot at the closest hero.
 				// About half of the paced frames raise a lowered shield again.
 				if (!m_shieldUp && XNACS1Base.RandomFloat (0f, 1f) < 0.5) {
 					m_bossShield.Activate ();			//Activate the shield.

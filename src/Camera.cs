@@ -35,15 +35,15 @@ namespace TordaNor
             set
             {
                 mSafeZone = value;
-                // Any value above 0.45 is clamped to 0.45, so the 0.95 starting value is only seen
-                // until the setter is first used.
-                if (mSafeZone > 0.45f)
+                // KeepPointInSafeZone keeps a margin of (1 - value) at the top and at the bottom,
+                // so values below 0.55 are raised to 0.55 to stop the two margins overlapping.
+                if (mSafeZone < 0.55f)
                 {
-                    mSafeZone = 0.45f;
+                    mSafeZone = 0.55f;
                     return;
                 }
-                if (mSafeZone < 0.0f)
-                    mSafeZone = 0.0f;
+                if (mSafeZone > 1.0f)
+                    mSafeZone = 1.0f;
             }
             get
             {
@@ -57,8 +57,8 @@ namespace TordaNor
         /// </summary>
         public void KeepPointInSafeZone(Vector2 pt)
         {
-            // This margin is (1 - SafeZonePercentage) of the view, so with 0.45 and a height of 90
-            // it is 49.5 units.
+            // This margin is (1 - SafeZonePercentage) of the view, so with 0.9 and a height of 90
+            // it is 9 units.
             Vector2 worldSpace = (1 - SafeZonePercentage) * XNACS1Base.World.WorldDimension;
             Vector2 delta = Vector2.Zero;
             // A positive value is how far pt sits past the top margin, and the camera moves up by

@@ -113,8 +113,11 @@ namespace TordaNor
                 if (j.Collided(Lilly) && Lilly.getState() != Hero.State.dead)
                 {
                     // Collect runs before removal so the drop can still apply its effect to the
-                    // hero.
-                    j.Collect(Lilly);
+                    // hero; TrackHero has already collected a drop that touches the hit circle.
+                    if (!Lilly.hitCircleCollision(j))
+                    {
+                        j.Collect(Lilly);
+                    }
                     remove(j);
                 }
             }

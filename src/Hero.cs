@@ -453,8 +453,9 @@ namespace TordaNor {
                         float mag = bounceOut.Length();
 
                         // If the hero's centre lies exactly on the block's axis, mag is zero and
-                        // this division produces NaN components.
-                        bounceOut = bounceOut / mag;
+                        // there is no sideways direction, so bounceOut stays zero.
+                        if (mag != 0)
+                            bounceOut = bounceOut / mag;
 
                         // Overlap across the block's short side, e.g. Height 4, radius 3 and mag 4
                         // give 2 + 3 - 4 = 1 unit of push.
@@ -524,10 +525,9 @@ namespace TordaNor {
                             block.setCollisionState(Obstacle.CollisionState.Empty);
                         }                        
                     }
-                    // This check uses exact equality, so it only fires when the hit circle's
-                    // bottom edge lands on exactly zero; a circle pushed below zero does not take
-                    // squish damage here.
-                    if (hitCircle.MinBound.Y == 0)
+                    // A block that presses the hit circle's bottom edge onto or below zero
+                    // squishes the hero.
+                    if (hitCircle.MinBound.Y <= 0)
                     {
                         reduceHP(SquishDamage);
                         block.setCollisionState(Obstacle.CollisionState.Empty);
@@ -590,7 +590,8 @@ namespace TordaNor {
                     Vector2 bounceOut = hitCircle.Center - tp;
                     float mag = bounceOut.Length();
 
-                    bounceOut = bounceOut / mag;
+                    if (mag != 0)
+                        bounceOut = bounceOut / mag;
 
                     // The same separation maths as for obstacles, but the zombie circle's half
                     // radius stands in for both of the box's half-extents.

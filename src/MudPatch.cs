@@ -32,6 +32,7 @@ namespace TordaNor
 
             this.hitBox1.Color = fade;
             this.stickySign.TextureTintColor = fade;
+            this.stickySign.Color = fade;
 
         }
 

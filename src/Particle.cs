@@ -12,9 +12,9 @@ namespace TordaNor
     public class Particle : XNACS1Circle
     {
         private float lifeSpan;
-        private float releaseTime;
+        private long releaseTime;
         private float currLife;
-        private float deathTime;
+        private long deathTime;
         private ColorState currColorState;
         private State currState;
         private ColorChangeState redChanging;
@@ -41,9 +41,8 @@ namespace TordaNor
                 currColorState = ColorState.changing;
             }
             if (changeSpeed == 0){
-                // The cast applies before the multiply, so a random value below 1 becomes 0 and
-                // colours step on every update past the first tick.
-                colorChangeSpeed = (long)XNACS1Base.RandomFloat(0.001f, 0.003f)*100;
+                // A random interval of 0.001 to 0.003 seconds, in milliseconds like the branch below.
+                colorChangeSpeed = (long)(XNACS1Base.RandomFloat(0.001f, 0.003f) * 1000);
             }else{
                 colorChangeSpeed = (long)(changeSpeed * 1000);
             }
@@ -74,7 +73,7 @@ namespace TordaNor
             ShouldTravel = true;
             // Death time is absolute in ticks, so lifetime counts from release, not from
             // construction.
-            deathTime = releaseTime + lifeSpan;
+            deathTime = releaseTime + (long)lifeSpan;
             currState = State.alive;            
             AddToAutoDrawSet();
             this.Center = Center;

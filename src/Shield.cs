@@ -220,9 +220,9 @@ namespace TordaNor
             angle = (angle == 0f) ? 3.0f * (float)Math.PI / 2.0f : angle - (float)(m_dAngle * speed);
 
             double partAngle = angle;
-            // Only index 1 is moved half a turn, so parts 0 and 1 sit on opposite sides; parts 2
-            // and 3 get no such offset.
-            if (cirVal == 1) partAngle += Math.PI; // angle is radians
+            // Odd indexes are moved half a turn, so parts 0 and 1, and parts 2 and 3, sit on
+            // opposite sides.
+            if (cirVal % 2 == 1) partAngle += Math.PI; // angle is radians
 
             // Example: radius 5 at angle 3π/2 gives an offset of (0, -5), directly below the
             // center.

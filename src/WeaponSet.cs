@@ -49,8 +49,8 @@ namespace TordaNor
         }
 
         /// <summary>
-        /// This overload sets neither radius nor damage. Both stay 0 until setDamage or a
-        /// multiplier is used, and every pooled weapon is tinted red whatever the color argument.
+        /// This overload does not set damage. It stays 0 until setDamage or a multiplier is used,
+        /// and every pooled weapon is tinted red whatever the color argument.
         /// </summary>
         public WeaponSet(int numWeapons, string texture, float radius, Color color, float speed)
         {
@@ -59,6 +59,7 @@ namespace TordaNor
             deadweaponList = new LinkedList<Weapon>();
             this.numWeapons = numWeapons;
             Vector2 position = new Vector2(0, 0);
+            this.radius = radius;
             Speed = speed;
             for (int setCount = 0; setCount < numWeapons; setCount++)
             {
@@ -204,6 +205,7 @@ namespace TordaNor
                     deadweaponList.AddLast(temp);
                     temp.hideParticleTrail();
                     weaponList.Remove(temp);
+                    wepCount--;
                 }
             }
         }
@@ -223,6 +225,7 @@ namespace TordaNor
                     temp.RemoveFromAutoDrawSet();
                     deadweaponList.AddLast(temp);
                     weaponList.Remove(temp);
+                    wepCount--;
                     temp.hideParticleTrail();
                     collidedZombie.reduceHP((int)damage);
                 }
@@ -246,6 +249,7 @@ namespace TordaNor
                         temp.RemoveFromAutoDrawSet();
                         deadweaponList.AddLast(temp);
                         weaponList.Remove(temp);
+                        wepCount--;
                         temp.hideParticleTrail();
                         collidedZombie.reduceHP((int)damage);
                         if (zom.hasShield())
@@ -285,6 +289,7 @@ namespace TordaNor
                     temp.RemoveFromAutoDrawSet();
                     deadweaponList.AddLast(temp);
                     weaponList.Remove(temp);
+                    wepCount--;
                     temp.hideParticleTrail();
                     collidedZombie.reduceHP((int)damage);
                 }
@@ -365,6 +370,7 @@ namespace TordaNor
                         temp.RemoveFromAutoDrawSet();
                         deadweaponList.AddLast(temp);
                         weaponList.Remove(temp);
+                        wepCount--;
                         temp.hideParticleTrail();
                         // One obstacle hit ends this shot's checks, so a single shot is recycled
                         // once.
@@ -467,6 +473,7 @@ namespace TordaNor
                         temp.RemoveFromAutoDrawSet();
                         deadweaponList.AddLast(temp);
                         weaponList.Remove(temp);
+                        wepCount--;
                         temp.hideParticleTrail();
                     }
                 }
@@ -497,6 +504,7 @@ namespace TordaNor
                     temp.RemoveFromAutoDrawSet();
                     deadweaponList.AddLast(temp);
                     weaponList.Remove(temp);
+                    wepCount--;
                     temp.hideParticleTrail();
                     // Damage is applied as a float here, while zombie and boss hits cast it to
                     // int. A damage of 7.9 takes 7.9 from a hero but 7 from a zombie.
@@ -569,9 +577,10 @@ namespace TordaNor
                 // (50,50), normal (1,0) and spit (53,52) give lineDist 3, intersectPoint (53,50),
                 // difference (0,2) and distance 2.
                 float distance = difference.Length();
-                // Create a unit vector from difference
-
-                difference /= distance;
+                // Create a unit vector from difference; a spit on the axis has none and is only
+                // pushed along the normal.
+                if (distance != 0)
+                    difference /= distance;
 
                 // middleOffset is how far to push sideways to clear the bar. With shield radius 4
                 // and spit radius 1 it is 2 + 1 - 2 = 1.

@@ -110,7 +110,7 @@ namespace TordaNor
                 HPgfx = new hpBar(angryLevel, Center);
             Texture = "zombie";
             SetTextureSpriteSheet("zombieSheet1", 4, 4, 0);
-            SetTextureSpriteAnimationFrames(0, 0, (int)(speed * 2), 3, 2, SpriteSheetAnimationMode.AnimateForward);
+            SetTextureSpriteAnimationFrames(0, 0, 3, 2, (int)(speed * 2), SpriteSheetAnimationMode.AnimateForward);
             UseSpriteSheet = true;
             UseSpriteSheetAnimation = true;
             currState = State.Paused;
@@ -472,8 +472,8 @@ namespace TordaNor
 
         }
         /// <summary>
-        /// Clears the dead player's aggro and picks a new target; after that, whichever aggro is
-        /// nonzero decides who is chased.
+        /// Clears the dead player's aggro and picks a new target; after that, the player with more
+        /// aggro is chased, player two on a tie.
         /// </summary>
         public void UpdateTarget(HeroSet heros)
         {
@@ -491,7 +491,7 @@ namespace TordaNor
                 }
                 AcquireTarget(heros);
             }
-            if ((Player1Agro > Player2Agro && Player1Agro != 0) || (Player2Agro != 0))
+            if (Player1Agro > Player2Agro && Player1Agro != 0)
             {
 
                 currTarget = (heros.First().getState() != Hero.State.dead) ? heros.First() : heros.Last();
@@ -620,8 +620,11 @@ namespace TordaNor
 
             }
             else if ((currState == State.Angry) || currState == State.Happy)
-
+            {
                 spit.CheckHeroCollision(lilly);
+                if (lilly.getShield() != null)
+                    spit.CheckShieldCollision(lilly.getShield());
+            }
 
 
             spit.Update();

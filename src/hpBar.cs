@@ -193,12 +193,11 @@ namespace TordaNor {
             Color temp = new Color();
             hpFloodFill.Width = currHp * permWidth / maxHP;
             hpFloodFill.CenterX -= (prevWidth - hpFloodFill.Width) / 2;
-            // These two steps are built the other way round from the constructors' formulas, so
-            // later reduceHP calls shift the colour by this version's rates.
-            rColorchange = (255 - green.R) / maxHP;
-            gColorChange = green.G / maxHP;
-            temp.G = (byte)(gColorChange * currHp);
-            temp.R = (byte)(255 - rColorchange * currHp);
+            // The steps use the constructors' formulas, and the colour is the full-health one.
+            gColorChange = (255 - green.G) / maxHP;
+            rColorchange = green.R / maxHP;
+            temp.G = (byte)(255 - gColorChange * currHp);
+            temp.R = (byte)(rColorchange * currHp);
             temp.B = 40;
             temp.A = 255;
             hpFloodFill.Color = temp;

@@ -73,6 +73,86 @@ namespace TordaNor.Tests
         }
 
         [Fact]
+        public void APickupCountsOnceTheShieldSpreadsAndABlockSquishesAHeroOnTheBottomEdge()
+        {
+            var driver = new GameDriver().ToMainMenu();
+            var level = driver.StartNewGame();
+            driver.Frames(130);
+            Hero lilly = level.getHeros().First();
+
+            int shields = Count("shieldIcon");
+            ((DropSet)GameDriver.Field(level, "drops")).add(new ShieldDrop(lilly.Center));
+            driver.Frames(1);
+            Assert.Equal(shields + 1, Count("shieldIcon"));
+
+            driver.Press(Keys.Y);
+            driver.Frames(3);
+            var parts = (System.Collections.Generic.List<ShieldPart>)GameDriver.Field(GameDriver.Field(lilly, "heroShield"), "m_partList");
+            Assert.True(Microsoft.Xna.Framework.Vector2.Distance(parts[2].Center, parts[3].Center) > 8);
+
+            // Only the test's block stands in the field, with no zombie, so nothing else moves the hero.
+            var obstacles = new ObstacleSet();
+            typeof(Level).GetField("obstacles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(level, obstacles);
+            typeof(Level).GetField("zombies", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(level, new ZombieSet());
+            driver.Hold(40, Keys.S);
+            float health = lilly.getHealth();
+            var block = new Obstacle(lilly.Center + new Microsoft.Xna.Framework.Vector2(0, 4), 12, 4, Obstacle.State.Static, Obstacle.CollisionState.Solid,
+                Obstacle.AoEDamageState.Off, 0, 0, 0, 0, 0, false, 0, "", Obstacle.movementChangeState.Normal, Obstacle.ShootOverState.Can);
+            obstacles.Add(block);
+            driver.Frames(3);
+            Assert.Equal(Obstacle.CollisionState.Empty, block.getCollisionState());
+            Assert.True(lilly.getHealth() <= health - 100);
+        }
+
+        [Fact]
+        public void WithTwoPlayersZombiesChaseTheAngrierPlayerAndTheBossKeepsItsFireRate()
+        {
+            var driver = new GameDriver().ToMainMenu();
+            for (int i = 0; i < 4; i++) driver.Move(Keys.S);
+            driver.Press(Keys.Enter);
+            driver.Frames(4);
+            driver.Move(Keys.S);        // the Dark Forest
+            driver.Press(Keys.Enter);
+            driver.Frames(4);
+            driver.Move(Keys.S);        // two players
+            driver.Press(Keys.Enter);
+            driver.Frames(4);
+            driver.Press(Keys.Enter);
+            driver.Frames(130);
+            var level = (LevelTwo)GameDriver.Field(driver.Menu, "lvl2");
+            var heros = level.getHeros();
+            Assert.Equal(2, heros.getLength());
+
+            var zombie = new Zombie(new Microsoft.Xna.Framework.Vector2(50, 30), 10, 10, 100, 1, 5, 10, new DropSet(), true);
+            zombie.AcquireTarget(heros);
+            zombie.increasePlayer1Agro(1);
+            zombie.increasePlayer2Agro(3);
+            zombie.UpdateTarget(heros);
+            Assert.Same(heros.Last(), GameDriver.Field(zombie, "currTarget"));
+
+            typeof(Level).GetField("mLevelTimer", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(level, 1f);
+            driver.Frames(2);
+            var boss = (BossTwo)GameDriver.Field(level, "Boss");
+            long ticks = (long)GameDriver.Field(boss, "ticks");
+            driver.Frames(10);
+            Assert.Equal(ticks + 10, (long)GameDriver.Field(boss, "ticks"));
+        }
+
+        [Fact]
+        public void LillysBroKeepsItsHitBoxOnItWhenItBouncesAndResumes()
+        {
+            var bro = new Osbtacles.Lvl4.LillysBro(new Microsoft.Xna.Framework.Vector2(96, 30));
+            var hitBox = (XNACS1Rectangle)GameDriver.Field(bro, "hitBox1");
+            bro.Collided(hitBox);
+            Assert.Equal(bro.Velocity, hitBox.Velocity);
+            bro.CenterX = 102;
+            bro.Pause();
+            bro.unPause();
+            Assert.Equal(bro.Center, hitBox.Center);
+            Assert.Equal(bro.Velocity, hitBox.Velocity);
+        }
+
+        [Fact]
         public void AWonNewGameLevelGoesOnToTheNextWithTheSameHero()
         {
             var driver = new GameDriver().ToMainMenu();

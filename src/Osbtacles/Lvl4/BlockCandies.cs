@@ -95,15 +95,14 @@ namespace TordaNor.Osbtacles.Lvl4
             }
         }
         /// <summary>
-        /// The second box is placed at +5 here but at +3 in the constructor, so after
-        /// reinitializing it sits 2 units further right.
+        /// The hit boxes go back to their constructor offsets around the new centre.
         /// </summary>
         public override void reInitialize(Vector2 center)
         {
             currCollisionState = CollisionState.Solid;
             this.hitBox1.CenterX = center.X - 5;
             this.hitBox1.CenterY = center.Y - 4;
-            this.hitBox2.CenterX = center.X + 5;
+            this.hitBox2.CenterX = center.X + 3;
             this.hitBox2.CenterY = center.Y - 4;
             base.reInitialize(center);
         }

@@ -30,7 +30,7 @@ namespace TordaNor.Osbtacles.Lvl4
         public override bool Collided(XNACS1Primitive otherPrimitive)
         {
             // Bouncing happens during collision checks: past X 95 or below 5 the direction flips
-            // and one step is taken back inside.
+            // and one step is taken back inside; the hit box follows.
             if (CenterX > 95)
             {
                 VelocityX = -VelocityX;
@@ -41,6 +41,8 @@ namespace TordaNor.Osbtacles.Lvl4
                 VelocityX = -VelocityX;
                 CenterX += Velocity.X;
             }
+            hitBox1.Velocity = Velocity;
+            hitBox1.Center = Center;
 
             // Collisions test the 12 by 10 hit box rather than the 9 by 9 sprite.
             return otherPrimitive.Collided(hitBox1);
@@ -68,12 +70,13 @@ namespace TordaNor.Osbtacles.Lvl4
         public override void Pause()
         {
             VelocityY = 0f;
+            hitBox1.Velocity = Velocity;
         }
 
         public override void unPause()
         {
             VelocityY = -0.2f;
-            // Resuming drifts upward and clamps X back into 0 to 100, pointing velocity inward so
+            // Resuming drifts down with the background and clamps X back into 0 to 100, pointing velocity inward so
             // it does not leave the field.
             if (CenterX > 100f || CenterX < 0f)
             {
@@ -91,6 +94,9 @@ namespace TordaNor.Osbtacles.Lvl4
                     CenterX = 0f;
                 }
             }
+            // The hit box follows the sprite.
+            hitBox1.Velocity = Velocity;
+            hitBox1.Center = Center;
         }
     }
 }

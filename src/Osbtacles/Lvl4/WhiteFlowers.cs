@@ -67,16 +67,15 @@ namespace TordaNor.Osbtacles.Lvl4
             }
         }
         /// <summary>
-        /// Here hitBox2 is placed at (X+2, Y), while the constructor placed it at (X, Y+3), so its
-        /// position after a reinitialize is different from its first position.
+        /// The hit boxes go back to their constructor offsets around the new centre.
         /// </summary>
         public override void reInitialize(Vector2 center)
         {
             currCollisionState = CollisionState.Solid;
             hitBox1.CenterX = center.X;
             hitBox1.CenterY = center.Y - 4;
-            hitBox2.CenterX = center.X + 2;
-            hitBox2.CenterY = center.Y;
+            hitBox2.CenterX = center.X;
+            hitBox2.CenterY = center.Y + 3;
             base.reInitialize(center);
         }
     }
