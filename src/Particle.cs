@@ -41,7 +41,8 @@ namespace TordaNor
                 currColorState = ColorState.changing;
             }
             if (changeSpeed == 0){
-                // A random interval of 0.001 to 0.003 seconds, in milliseconds like the branch below.
+                // A random interval of 0.001 to 0.003 seconds, in milliseconds like the branch
+                // below.
                 colorChangeSpeed = (long)(XNACS1Base.RandomFloat(0.001f, 0.003f) * 1000);
             }else{
                 colorChangeSpeed = (long)(changeSpeed * 1000);

@@ -193,11 +193,12 @@ namespace TordaNor {
             Color temp = new Color();
             hpFloodFill.Width = currHp * permWidth / maxHP;
             hpFloodFill.CenterX -= (prevWidth - hpFloodFill.Width) / 2;
-            // The steps use the constructors' formulas, and the colour is the full-health one.
+            // The steps use the constructors' formulas, and the bar is full, so it takes the
+            // full-health colour.
             gColorChange = (255 - green.G) / maxHP;
             rColorchange = green.R / maxHP;
-            temp.G = (byte)(255 - gColorChange * currHp);
-            temp.R = (byte)(rColorchange * currHp);
+            temp.G = green.G;
+            temp.R = green.R;
             temp.B = 40;
             temp.A = 255;
             hpFloodFill.Color = temp;

@@ -76,8 +76,8 @@ namespace TordaNor.Osbtacles.Lvl4
         public override void unPause()
         {
             VelocityY = -0.2f;
-            // Resuming drifts down with the background and clamps X back into 0 to 100, pointing velocity inward so
-            // it does not leave the field.
+            // Resuming drifts down with the background and clamps X back into 0 to 100, pointing
+            // velocity inward so it does not leave the field.
             if (CenterX > 100f || CenterX < 0f)
             {
                 if (CenterX > 100f)
