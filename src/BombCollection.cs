@@ -23,7 +23,7 @@ namespace TordaNor
             start = startPt;
            
            heartColor = Color.White;
-            heartColor.A = (byte)(200);
+            heartColor.A = 200;
             LeftSide = left;
             
         }

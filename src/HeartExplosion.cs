@@ -33,11 +33,10 @@ namespace TordaNor
             pM = mpM;
             sM = msM;
             vM = mvM;
-            Particle giantPartic = new Particle(new Vector2(0, 0),
+            giantHeart = new Particle(new Vector2(0, 0),
                 0f, "bigHeart", true, 1 * lifetimeMult, Particle.ColorChangeState.up, Particle.ColorChangeState.off, Particle.ColorChangeState.up,0);
-            giantPartic.Velocity = new Vector2(0, 0);
-            giantPartic.TextureTintColor = Color.Red;
-            giantHeart = giantPartic;
+            giantHeart.Velocity = new Vector2(0, 0);
+            giantHeart.TextureTintColor = Color.Red;
             // Each pass of this loop adds two particles, so the first two loops make 400 × pM in
             // total, and the last two make 2000 × pM.
             float numparts = 100 * pM;
@@ -45,42 +44,42 @@ namespace TordaNor
             {
                 // The lifetime is 6–7 times a factor of 0–0.3 times lifetimeMult, so with a
                 // multiplier of 1 it runs from 0 up to 2.1.
-                float rlifetime = (float) XNACS1Base.RandomFloat(6, 7) * (float) XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), (float)XNACS1Base.RandomFloat(1, 10) * sM, "pinkheart",
+                float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "pinkheart",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 // Each axis is the product of two values in −1..1, which bunches speeds toward
                 // zero and makes the burst dense at the centre.
-                currpart.VelocityX = (float) XNACS1Base.RandomFloat(-1, 1) * (float) XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.RemoveFromAutoDrawSet();
                 // Starts at the centre of the heart just created, which is the same spawn point as
                 // the other particles.
-                particleList.AddLast(new Particle(currpart.Center, (float) XNACS1Base.RandomFloat(1, 10) * sM, "ballwhite",
+                particleList.AddLast(new Particle(currpart.Center, XNACS1Base.RandomFloat(1, 10) * sM, "ballwhite",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 currpart = particleList.Last();
                 currpart.TextureTintColor = Color.Red;
-                currpart.VelocityX = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.RemoveFromAutoDrawSet();
             }
             for (int i = 0; i < numparts; i++)
             {
-                float rlifetime = (float)XNACS1Base.RandomFloat(6, 7) * (float)XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), (float)XNACS1Base.RandomFloat(1, 10) * sM, "lpinkheart",
+                float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "lpinkheart",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
-                currpart.VelocityX = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.RemoveFromAutoDrawSet();
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), (float)XNACS1Base.RandomFloat(1, 10) * sM,"flare1",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM,"flare1",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 currpart = particleList.Last();
-                currpart.VelocityX = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.TextureTintColor = Color.Red;
                 currpart.RemoveFromAutoDrawSet();
@@ -89,24 +88,24 @@ namespace TordaNor
             numparts = 1000 * pM;
             for (int i = 0; i < numparts; i++)
             {
-                float rlifetime = (float)XNACS1Base.RandomFloat(6, 7) * (float) XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), (float)XNACS1Base.RandomFloat(1, 10) * sM,"ballwhite",
+                float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM,"ballwhite",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 currpart.TextureTintColor = Color.HotPink;
-                currpart.VelocityX = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.RemoveFromAutoDrawSet();
             }
             for (int i = 0; i < numparts; i++)
             {
-                float rlifetime = (float)XNACS1Base.RandomFloat(6, 7) * (float)XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), (float)XNACS1Base.RandomFloat(1, 10) * sM, "flare2",
+                float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "flare2",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
-                currpart.VelocityX = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
-                currpart.VelocityY = (float)XNACS1Base.RandomFloat(-1, 1) * (float)XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
+                currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.TextureTintColor = Color.Crimson;
                 currpart.RemoveFromAutoDrawSet();

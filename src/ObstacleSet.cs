@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection.Emit;
 using Microsoft.Xna.Framework;
 using XNACS1Lib;
 
@@ -70,7 +69,7 @@ namespace TordaNor
 		{
 			// The drawable is taken before the list entry is removed, so it can still be pulled
 			// from the draw set.
-			var obs = (XNACS1Primitive)obsList.ElementAt (index);
+			var obs = obsList.ElementAt (index);
 			obs.RemoveFromAutoDrawSet ();
 			obsList.Remove (obsList.ElementAt (index));
 		}

@@ -37,7 +37,7 @@ namespace TordaNor
                     color.B += (byte)XNACS1Base.RandomInt(1, 255);
                 if (greenState != Particle.ColorChangeState.off)
                     color.G += (byte)XNACS1Base.RandomInt(1, 255);
-                color.A = (byte)255;
+                color.A = 255;
                 particles.AddLast(new Particle(cent, XNACS1Base.RandomFloat(0,1.5f), "ballwhite", true, pLifetime, redState, blueState, greenState, changeSpeed));
                 particles.Last().TextureTintColor = color;
                 particles.Last().RemoveFromAutoDrawSet();

@@ -62,7 +62,6 @@ namespace TordaNor{
                 var tmp = resList.Last();
                 tmp.RemoveFromAutoDrawSet();
                 resList.RemoveLast();
-                tmp = null;
                 return true;
             }
             return false;

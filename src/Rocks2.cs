@@ -30,7 +30,7 @@ namespace TordaNor
         {
             // The color is all zero including alpha, so the hitboxes are drawn fully transparent.
             Color color = new Color();
-            color.A = (byte)0;
+            color.A = 0;
 
             VelocityX = 0f;
             // The offsets here must match those in reInitialize, or the hitboxes drift away from

@@ -60,19 +60,16 @@ namespace TordaNor
             curState = ActiveState.Off;
 
             // Shield Part list Init
-            List<ShieldPart> retPartList = new List<ShieldPart>();
+            m_partList = new List<ShieldPart>();
 
             // Default color (white & white)
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), "ballwhite", 1.5f)); //Offset of part from center together with speed multiplier
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), "ballwhite", 1.5f)); //Offset of part from center together with speed multiplier
             // Both parts start one radius from the center, above and below it; NextPos then places
             // them around the circle.
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), "ballwhite", 1.5f));
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), "ballwhite", 1.5f));
             // Parts using the given texture
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), tex, 15.0f, 1)); // Has the speed multiplier as 15
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), tex, 15.0f, 1));
-
-            // assing our retList to the class's partList
-            m_partList = retPartList;
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), tex, 15.0f, 1)); // Has the speed multiplier as 15
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), tex, 15.0f, 1));
 
             // Code to meake a shining shield
             Halo = new Particle(initPos, 8f, "halo", true, 999999, Particle.ColorChangeState.up, Particle.ColorChangeState.down, Particle.ColorChangeState.off, 1f);
@@ -81,14 +78,13 @@ namespace TordaNor
             // Scaling after the field initializer means rotationSpeed 2 gives about 0.419 rad per
             // step at a multiplier of 1.
             m_dAngle *= rotationSpeed;
-            Color retColor = new Color();
-            retColor = Color.Red;
+            Color retColor = Color.Red;
             // Red starts at 255, so subtracting 5 to 24 leaves red between 231 and 250 with no
             // byte wraparound.
             retColor.R -= (Byte)XNACS1Base.RandomInt(5, 25);
             retColor.B = (Byte)(XNACS1Base.RandomInt(1, 255));
-            retColor.G = (Byte)(0);
-            retColor.A = (Byte)(255);
+            retColor.G = 0;
+            retColor.A = 255;
             Halo.TextureTintColor = retColor;
 
             // Code to hide shield
@@ -107,12 +103,10 @@ namespace TordaNor
             m_radius = rad;
             curState = ActiveState.Off;
 
-            List<ShieldPart> retPartList = new List<ShieldPart>();
+            m_partList = new List<ShieldPart>();
 
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), tex, color1, lifeTime, Particle.ColorChangeState.off, Particle.ColorChangeState.down, Particle.ColorChangeState.up));
-            retPartList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), tex, color2, lifeTime, Particle.ColorChangeState.off, Particle.ColorChangeState.up, Particle.ColorChangeState.down));
-
-            m_partList = retPartList;
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y + m_radius), tex, color1, lifeTime, Particle.ColorChangeState.off, Particle.ColorChangeState.down, Particle.ColorChangeState.up));
+            m_partList.Add(new ShieldPart(new Vector2(m_centerPt.X, m_centerPt.Y - m_radius), tex, color2, lifeTime, Particle.ColorChangeState.off, Particle.ColorChangeState.up, Particle.ColorChangeState.down));
 
             m_dAngle *= speed;
 
@@ -120,12 +114,11 @@ namespace TordaNor
             Halo = new Particle(initPos, 8f, "halo", true, 999999, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off, 1f);
             Halo.AddToAutoDrawSet();
             Halo.VelocityX = 0f;
-            Color retColor = new Color();
-            retColor = Color.Red;
+            Color retColor = Color.Red;
             retColor.R -= (Byte)(XNACS1Base.RandomInt(5, 25));
             retColor.B = (Byte)(XNACS1Base.RandomInt(1, 25));
             retColor.G = (Byte)(XNACS1Base.RandomInt(1, 25));
-            retColor.A = (Byte)(255);
+            retColor.A = 255;
             Halo.TextureTintColor = color1;
 
             // hide our shield
@@ -267,9 +260,6 @@ namespace TordaNor
         /// </summary>
         private void ShowShield()
         {
-            foreach (ShieldPart m_part in m_partList)
-            {
-            }
             Halo.Visible = true;
             Halo.AddToAutoDrawSet();
             this.AddToAutoDrawSet();

@@ -57,7 +57,6 @@ namespace TordaNor
                 XNACS1Rectangle temp = shieldList.Last();
                 temp.RemoveFromAutoDrawSet();
                 shieldList.RemoveLast();
-                temp = null;
                 return true;
             }
             return false;

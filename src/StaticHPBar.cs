@@ -114,13 +114,13 @@ namespace TordaNor
 
             // Byte casts drop the fractional colour change; remainders build up and are applied
             // once they reach a whole step.
-            greenRemainder -= (float)((x * gColorChange) - (int)(x * gColorChange));
-            redRemainder -= (float)((x * rColorchange) - (int)(x * rColorchange));
+            greenRemainder -= (x * gColorChange) - (int)(x * gColorChange);
+            redRemainder -= (x * rColorchange) - (int)(x * rColorchange);
             XNACS1Base.EchoToTopStatus("red " + col.R.ToString() + " green " + col.G.ToString());
             col.R -= (byte)(x * rColorchange);
             col.G += (byte)(x * gColorChange);
-            if (System.Math.Abs((float)redRemainder) >= 1) {col.R += (byte)redRemainder;redRemainder = 0; }
-            if (System.Math.Abs((float)greenRemainder) >= 1) {col.G -= (byte)greenRemainder; greenRemainder = 0; }
+            if (System.Math.Abs(redRemainder) >= 1) {col.R += (byte)redRemainder;redRemainder = 0; }
+            if (System.Math.Abs(greenRemainder) >= 1) {col.G -= (byte)greenRemainder; greenRemainder = 0; }
 
 
             // Width changes by x's share of the full width and the centre moves half that, so the

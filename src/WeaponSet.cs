@@ -63,8 +63,7 @@ namespace TordaNor
             Speed = speed;
             for (int setCount = 0; setCount < numWeapons; setCount++)
             {
-                Weapon temp;
-                deadweaponList.AddLast(temp = new Weapon(position, radius, texture, 0f, Speed) { Color = Color.Red });
+                deadweaponList.AddLast(new Weapon(position, radius, texture, 0f, Speed) { Color = Color.Red });
                 deadweaponList.Last().RemoveFromAutoDrawSet();
             }
         }
@@ -219,7 +218,7 @@ namespace TordaNor
             for (int wepCount = 0; wepCount < weaponList.Count; wepCount++)
             {
                 Weapon temp = weaponList.ElementAt(wepCount);
-                Zombie collidedZombie = (Zombie)temp.ZombieBulletCollision(zombies);
+                Zombie collidedZombie = temp.ZombieBulletCollision(zombies);
                 if (collidedZombie != null && collidedZombie.getState() != Zombie.State.Paused && collidedZombie != me)
                 {
                     temp.RemoveFromAutoDrawSet();
@@ -272,7 +271,7 @@ namespace TordaNor
             for (int wepCount = 0; wepCount < weaponList.Count; wepCount++)
             {
                 Weapon temp = weaponList.ElementAt(wepCount);
-                Zombie collidedZombie = (Zombie)temp.ZombieBulletCollision(zombies);
+                Zombie collidedZombie = temp.ZombieBulletCollision(zombies);
                 // Only zombies in the Angry state count, so shots pass through zombies in any
                 // other state.
                 if (collidedZombie != null && collidedZombie.getState() == Zombie.State.Angry)
@@ -559,9 +558,7 @@ namespace TordaNor
         /// </summary>
         public void MoveSpitFromShield(Shield aShield, Weapon spit)
         {
-            XNACS1Circle shield = aShield;
-            XNACS1Circle spitBall = spit;
-            if (spitBall.Collided(shield))
+            if (spit.Collided(aShield))
             {
                 // Push the ball so that it doesn't cross the line
                 Vector2 normal = aShield.FrontDirection;
@@ -584,15 +581,15 @@ namespace TordaNor
 
                 // middleOffset is how far to push sideways to clear the bar. With shield radius 4
                 // and spit radius 1 it is 2 + 1 - 2 = 1.
-                float middleOffset = shield.Radius / 2 + spitBall.Radius - distance;
+                float middleOffset = aShield.Radius / 2 + spit.Radius - distance;
 
                 // Past the bar's half-length along the normal, a push along the normal is also a
                 // way out. The smaller of the two positive pushes is used. In the example
                 // circleOffset is 2 + 1 - 3 = 0, so middleOffset 1 is smaller, but neither push
                 // moves the spit, because circleOffset is not positive.
-                if (Math.Abs(lineDist) > shield.Radius / 2)
+                if (Math.Abs(lineDist) > aShield.Radius / 2)
                 {
-                    float circleOffset = shield.Radius / 2 + spitBall.Radius - Math.Abs(lineDist);
+                    float circleOffset = aShield.Radius / 2 + spit.Radius - Math.Abs(lineDist);
 
                     if (middleOffset < circleOffset)
                     {

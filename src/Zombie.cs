@@ -82,14 +82,13 @@ namespace TordaNor
             this.maxHP = hp;
             dmgShield = new DamageShield(Color.Green, Center, 2);
             dmgShield.addVelocity(new Vector2(0, (-.2f)), true);
-            faded = new Color();
             faded = Color.White;
-            faded.A = (byte)100;
+            faded.A = 100;
             // The sprite stays faded until it reaches the play area, where Update switches it to
             // full white.
             TextureTintColor = faded;
             maxAngryLevel = hp;
-            dmgShieldDmg = ((float)1);
+            dmgShieldDmg = 1;
 
 
 
@@ -120,12 +119,11 @@ namespace TordaNor
             this.maxHP = hp;
             dmgShield = new DamageShield(Color.Green, Center, 2);
             dmgShield.addVelocity(new Vector2(0, (-.2f)), true);
-            faded = new Color();
             faded = Color.White;
-            faded.A = (byte)100;
+            faded.A = 100;
             TextureTintColor = faded;
             maxAngryLevel = hp;
-            dmgShieldDmg = ((float)1);
+            dmgShieldDmg = 1;
 
         }
         public State getState()
@@ -249,8 +247,8 @@ namespace TordaNor
                 currState = State.Friend;
                 zombieHelperTimer = defaultZombieHelpTimer;
                 // A friend fires 3.3 times as often and moves 1.2 times as fast.
-                attkRate = attkRate / (float)3.3;
-                speed *= (float)(1.2);
+                attkRate = attkRate / 3.3f;
+                speed *= 1.2f;
 
                 TextureTintColor = Color.DeepPink;
                 HPgfx.RemoveFromAutoDrawSet();
@@ -264,8 +262,8 @@ namespace TordaNor
                 {
                     // Leaving the friend state divides speed by 1.15, not 1.2, so a former friend
                     // stays a little faster than before.
-                    speed /= (float)1.15;
-                    attkRate *= (float)(3.3);
+                    speed /= 1.15f;
+                    attkRate *= 3.3f;
                     spit.setTextureTint(Color.White);
 
                 }
@@ -336,27 +334,27 @@ namespace TordaNor
             {
                 
                 case 0:
-                    HPgfx.increaseMaxHP((int)(((float)-angryLevel) * .15f));
-                    maxAngryLevel = (int)(angryLevel - ((float)angryLevel) * .15f);
+                    HPgfx.increaseMaxHP((int)(-angryLevel * .15f));
+                    maxAngryLevel = (int)(angryLevel - angryLevel * .15f);
                     multiplySpeed(.3f);
                     angryLevel = maxAngryLevel;
                     break;
                 case 1:
                     HPgfx.increaseMaxHP((int)(angryLevel * .1f));
-                    maxAngryLevel = (int)(angryLevel + ((float)angryLevel) * .1f);
+                    maxAngryLevel = (int)(angryLevel + angryLevel * .1f);
                     multiplySpeed(.50f);
                     angryLevel = maxAngryLevel;
                     break;
                 case 2:
                     HPgfx.increaseMaxHP((int)(angryLevel *  .35f));
-                    maxAngryLevel = (int)(angryLevel + ((float)angryLevel) * .35f);
+                    maxAngryLevel = (int)(angryLevel + angryLevel * .35f);
                     multiplySpeed(.65f);
                     spit.multiplyDamage(1.2f);
                     angryLevel = maxAngryLevel;
                     break;
                 case 3:
                     HPgfx.increaseMaxHP((int)(angryLevel * .7f));
-                    maxAngryLevel = (int)(angryLevel + ((float)angryLevel) * .7f);
+                    maxAngryLevel = (int)(angryLevel + angryLevel * .7f);
                     multiplySpeed(.85f);
                     spit.multiplyDamage(1.5f);
 
@@ -364,14 +362,14 @@ namespace TordaNor
                     break;
                 case 4:
                     HPgfx.increaseMaxHP((int)(angryLevel * 1f));
-                    maxAngryLevel = (int)(angryLevel + ((float)angryLevel) * 1f);
+                    maxAngryLevel = (int)(angryLevel + angryLevel * 1f);
                     spit.multiplyDamage(1.5f);
                     multiplySpeed(1.5f);
                     angryLevel = maxAngryLevel;
                     break;
                 case 5:
                     HPgfx.increaseMaxHP((int)(angryLevel * 1.5f));
-                    maxAngryLevel = (int)(angryLevel + ((float)angryLevel) * 1.5f);
+                    maxAngryLevel = (int)(angryLevel + angryLevel * 1.5f);
                     spit.multiplyDamage(1.75f);
                     multiplySpeed(1.2f);
                     angryLevel = maxAngryLevel;
@@ -678,8 +676,8 @@ namespace TordaNor
             float y = (CenterY - Lilly.CenterY);
             float x = (CenterX - Lilly.CenterX);
             double angle = Math.Atan2(y, x);
-            double temp2 = angle * 180 / Math.PI;
-            float d = (float)Math.Round(temp2) - 90;
+            double radian2Degree = angle * 180 / Math.PI;
+            float d = (float)Math.Round(radian2Degree) - 90;
             double yV = Math.Cos(angle) * (speed);
             double xV = Math.Sin(angle) * (speed);
             //DONT MOVE IF WITHIN A CERTAIN DISTANCE OF LILLY
@@ -732,8 +730,8 @@ namespace TordaNor
             float y = (CenterY);
             float x = (CenterX - 50);
             double angle = Math.Atan2(y, x);
-            double temp2 = angle * 180 / Math.PI;
-            float d = (float)Math.Round(temp2) - 90;
+            double radian2Degree = angle * 180 / Math.PI;
+            float d = (float)Math.Round(radian2Degree) - 90;
             double yV = Math.Cos(angle) * (speed);
             double xV = Math.Sin(angle) * (speed);
             if ((Math.Abs(x) > 40 || Math.Abs(y) > 40))
@@ -768,8 +766,8 @@ namespace TordaNor
             float y = (CenterY - zombie.CenterY);
             float x = (CenterX - zombie.CenterX);
             double angle = Math.Atan2(y, x);
-            double temp2 = angle * 180 / Math.PI;
-            float d = (float)Math.Round(temp2) - 90;
+            double radian2Degree = angle * 180 / Math.PI;
+            float d = (float)Math.Round(radian2Degree) - 90;
             double yV = Math.Cos(angle) * (speed);
             double xV = Math.Sin(angle) * (speed);
             if ((Math.Abs(x) > 15  || Math.Abs(y) > 15 ))

@@ -13,17 +13,16 @@ namespace TordaNor.Osbtacles.Lvl4
         protected XNACS1Rectangle hitBox1;
         public LillysBro(Vector2 Center) :
             base(Center, 9, 9, State.Moving, CollisionState.Solid, AoEDamageState.Off, 0f, 3,4, 0, 2, true, 0.1f, "lillysbro", movementChangeState.Normal, ShootOverState.Cant){
-            Color temp = new Color();
-            temp.A = 0;
             // A default Color with alpha 0 makes the hit box fully transparent.
-            Color temp2 = temp;
+            Color clear = new Color();
+            clear.A = 0;
             hitBox1 = new XNACS1Rectangle(Center,12, 10);
             VelocityX = .5f * XNACS1Base.RandomFloat();
             ShouldTravel = true;
             VelocityY = 0f;
             // The hit box copies the starting velocity so it moves along with the sprite.
             hitBox1.Velocity = Velocity;
-            hitBox1.Color = temp2;
+            hitBox1.Color = clear;
             type = "EndGame";
         }
 

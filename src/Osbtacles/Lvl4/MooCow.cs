@@ -16,7 +16,7 @@ namespace TordaNor.Osbtacles.Lvl4
             : base(Center, 14, 12, State.Moving, CollisionState.Solid, AoEDamageState.Off, 0,3,4,0,2,true,.1f, "moocow", movementChangeState.Normal,ShootOverState.Cant)
         {
             Color transparent = new Color();
-            transparent.A = (byte)0;
+            transparent.A = 0;
             // The hit box is 12 by 10 inside a 14 by 12 sprite, so contact needs real overlap
             // rather than just touching the sprite's edge.
             hitBox1 = new XNACS1Rectangle(Center, 12, 10);

@@ -19,9 +19,7 @@ namespace TordaNor.Osbtacles.Lvl4
                                                0f, 0, 0, 0, 0, false, 0f, "sungvalleytree1",
                                                Obstacle.movementChangeState.Normal, Obstacle.ShootOverState.Cant)
 		{
-			Color noColor, invisColor;
-			invisColor = new Color ();
-			noColor = invisColor;
+			Color noColor = new Color ();
 			// Setting alpha to 0 makes the hitbox invisible while it still collides.
 			noColor.A = 0;
 			hitBox1 = new XNACS1Rectangle (new Vector2 (CenterX, CenterY - 6), 7f, 10);
@@ -42,7 +40,6 @@ namespace TordaNor.Osbtacles.Lvl4
 		{
 			if (otherPrim.Collided (hitBox1))
 				objList.AddLast (hitBox1);
-			return;
 		}
 
 		/// <summary>
