@@ -510,10 +510,7 @@ namespace TordaNor {
                         }
                     }
 
-                    // The right edge is compared against SquishDamage (100), so the same constant
-                    // serves as both the damage amount and the right boundary; changing the damage
-                    // would also move the boundary.
-                    if (hitCircle.MinBound.X < 0 || hitCircle.MaxBound.X > SquishDamage)
+                    if (hitCircle.MinBound.X < 0 || hitCircle.MaxBound.X > 100)
                     {
                        
                         // Being pressed past a side edge only squishes the hero when the block is

@@ -125,7 +125,7 @@ namespace TordaNor
             message3 = new PopupWindow("Game Over :(", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
             message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "popupHearts");
             // "Paused" sits just above the pause menu, which is 20 high and centred on the screen.
-            message5 = new PopupWindow("Paused",World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, mLevelTimeDelta, 5.0f, "popupHearts");
+            message5 = new PopupWindow("Paused",World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, 20.0f, 5.0f, "popupHearts");
             message3.LabelColor = Color.White;
             message.RemoveFromAutoDrawSet();
             message3.RemoveFromAutoDrawSet();
@@ -202,7 +202,7 @@ namespace TordaNor
             message = new PopupWindow("", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 7.0f, 50.0f, 27.0f, "DarkForest");
             message3 = new PopupWindow("Game Over :(", World.WorldMax.X / 2, World.WorldMax.Y / 2, 70.0f, 40.0f, "");
             message4 = new PopupWindow("AY!  You saved the world!!", World.WorldMax.X / 2, World.WorldMax.Y / 2, 60.0f, 40.0f, "popupHearts");
-            message5 = new PopupWindow("Paused", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, mLevelTimeDelta, 5.0f, "popupHearts");
+            message5 = new PopupWindow("Paused", World.WorldMax.X / 2, World.WorldMax.Y / 2 + 14.0f, 20.0f, 5.0f, "popupHearts");
             message.RemoveFromAutoDrawSet();
             message4.RemoveFromAutoDrawSet();
             message5.RemoveFromAutoDrawSet();

@@ -203,7 +203,7 @@ namespace TordaNor
         {
             // Runs on every call. The state check below makes the boss spawn only once, while the
             // background movement is paused on every call.
-            mLevelTimer -= 20f;
+            mLevelTimer -= mLevelTimeDelta;
 
             if (mLevelTimer < 0 && mCurrentState != GameState.Boss)
             {

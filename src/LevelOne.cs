@@ -178,7 +178,7 @@ namespace TordaNor
         {
             // Each tick takes 20 off the timer, so the starting 34000 gives 1700 ticks before the
             // boss fight begins.
-            mLevelTimer -= 20;
+            mLevelTimer -= mLevelTimeDelta;
 
             // The state check makes the boss setup run only once; the timer keeps falling below
             // zero on later ticks, but the state is already Boss.

@@ -162,7 +162,7 @@ namespace TordaNor
         protected override void InvasionTimer()
         {
             // The timer drops 20 per call, so a timer of 1000 reaches the boss after 50 calls.
-            mLevelTimer -= 20f;
+            mLevelTimer -= mLevelTimeDelta;
             // The state check creates the boss only once, while the background still pauses on
             // every later call.
             if (mLevelTimer < 0 && mCurrentState != GameState.Boss)

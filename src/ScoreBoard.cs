@@ -43,10 +43,10 @@ class ScoreBoard : BaseMenu
         Names = new LinkedList<TextLabel>();
         // The connection string has the same server, user, password and catalog as the constants
         // above, written out inline.
-        ConnectionString = "Server=mysql.scores.example;";
-          ConnectionString+= "User ID=DB_USER;";
-          ConnectionString+= "Password=DB_PASSWORD;";
-          ConnectionString+= "Initial Catalog=zombie_scores";
+        ConnectionString = "Server=" + Server + ";";
+          ConnectionString+= "User ID=" + Username + ";";
+          ConnectionString+= "Password=" + Password + ";";
+          ConnectionString+= "Initial Catalog=" + Database;
           ConnectionString = Environment.GetEnvironmentVariable("TORDANOR_DB_CONNECTION") ?? ConnectionString;
           getTopTen = "SELECT * FROM Scores ORDER by Score DESC LIMIT 10";	
 	

@@ -169,7 +169,7 @@ namespace TordaNor
         /// </summary>
         public override void Update()
         {
-            if (letterSize > 6)
+            if (letterSize > minSize)
             {
                 easeLetterSizeDown();
             }
