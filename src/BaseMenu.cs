@@ -10,7 +10,7 @@ namespace TordaNor
     {
         protected readonly LinkedList<MenuSelection> menuList;
         protected int curIndex;
-        protected MenuState d;
+        protected MenuState selectedLevel;
         protected readonly int sensRate;
         protected int ticks;
         protected bool hiding;
@@ -33,7 +33,7 @@ namespace TordaNor
             addOptions(worldMaxX, worldMinX, worldMaxY, worldMinY);
 
             curIndex = 0;
-            d = MenuState.Unselected;
+            selectedLevel = MenuState.Unselected;
 
             // initialize the menu timer
             sensRate = 4;
@@ -55,7 +55,7 @@ namespace TordaNor
         protected virtual bool PlayerSelectionDown() { return (player1.DPadDown() || player2.DPadDown() || player1.LeftThumbCoords().Y < -0.15 || player2.LeftThumbCoords().Y < -0.15); }
         protected virtual bool PlayerSelectionRight() { return (player1.DPadRight() || player1.LeftThumbCoords().X > 0.15 || player2.DPadRight() || player2.LeftThumbCoords().X > 0.15); }
         protected virtual bool PlayerSelectionLeft() { return (player1.DPadLeft() || player1.LeftThumbCoords().X < -0.15 || player2.DPadLeft() || player2.LeftThumbCoords().X < -0.15); }
-        public virtual void setState(MenuState state) { d = state; }
+        public virtual void setState(MenuState state) { selectedLevel = state; }
 
         /// <summary>
         /// TopOfAutoDrawSet is called before the menu adds itself and its options, so the options
@@ -65,7 +65,7 @@ namespace TordaNor
         {
             this.TopOfAutoDrawSet();
             AddToAutoDrawSet();
-            d = MenuState.Unselected;
+            selectedLevel = MenuState.Unselected;
             hiding = false;
         }
         public virtual void Hide()
@@ -73,7 +73,7 @@ namespace TordaNor
             RemoveFromAutoDrawSet();
             hiding = true;
         }
-        public MenuState getState() { return d; }
+        public MenuState getState() { return selectedLevel; }
         public virtual void Update()
         {
             if (hiding)
@@ -87,25 +87,25 @@ namespace TordaNor
             // player picks a level
             if (player1.ButtonAClicked() || player2.ButtonAClicked())
             {
-                // The menu is hidden before d is set, so a level pick closes the menu.
+                // The menu is hidden before selectedLevel is set, so a level pick closes the menu.
                 Hide();
 
                 // curIndex is always in the range 0 to 3 here. The default case returns and leaves
-                // d unchanged.
+                // selectedLevel unchanged.
                 switch (curIndex)
                 {
                     default: return;
                     case 0:
-                            d = MenuState.LevelOne;
+                            selectedLevel = MenuState.LevelOne;
                         break;
                     case 1:
-                            d = MenuState.LevelTwo;
+                            selectedLevel = MenuState.LevelTwo;
                         break;
                     case 2:
-                            d = MenuState.LevelThree;
+                            selectedLevel = MenuState.LevelThree;
                         break;
                     case 3:
-                            d = MenuState.LevelFour;
+                            selectedLevel = MenuState.LevelFour;
                         break;
                 }
 
@@ -188,14 +188,14 @@ namespace TordaNor
             {
                 Hide();
                 XNACS1Base.PlayACue("wooshdown");
-                d = MenuState.Unselected;
+                selectedLevel = MenuState.Unselected;
             }
         }
         public virtual void resetButtonState()
         {
             player1.releaseButtons();
             player2.releaseButtons();
-            d = MenuState.Unselected;
+            selectedLevel = MenuState.Unselected;
         }
         protected virtual void updateColors()
         {

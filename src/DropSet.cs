@@ -106,19 +106,19 @@ namespace TordaNor
             // in the list size.
             for(int i = 0; i < dropList.Count; ++i)
             {
-                Drop j = dropList.ElementAt(i);
-                j.TrackHero(Lilly);
+                Drop drop = dropList.ElementAt(i);
+                drop.TrackHero(Lilly);
                 // A dead hero cannot collect, so the drop stays in the list and keeps tracking
                 // until a living hero reaches it.
-                if (j.Collided(Lilly) && Lilly.getState() != Hero.State.dead)
+                if (drop.Collided(Lilly) && Lilly.getState() != Hero.State.dead)
                 {
                     // Collect runs before removal so the drop can still apply its effect to the
                     // hero; TrackHero has already collected a drop that touches the hit circle.
-                    if (!Lilly.hitCircleCollision(j))
+                    if (!Lilly.hitCircleCollision(drop))
                     {
-                        j.Collect(Lilly);
+                        drop.Collect(Lilly);
                     }
-                    remove(j);
+                    remove(drop);
                 }
             }
         }

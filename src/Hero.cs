@@ -577,12 +577,12 @@ namespace TordaNor {
             if (getState() != State.dead) {
                 if (hitCircle.Collided(coll)) {
 
-                    Vector2 coll1Direction = coll.FrontDirection;
-                    Vector2 coll2CenterSpot = hitCircle.Center - coll.Center;
+                    Vector2 zombieDirection = coll.FrontDirection;
+                    Vector2 heroCenterSpot = hitCircle.Center - coll.Center;
 
-                    float left1N = Vector2.Dot(coll2CenterSpot, coll1Direction);
+                    float topN = Vector2.Dot(heroCenterSpot, zombieDirection);
 
-                    Vector2 tp = coll.Center + left1N * coll1Direction;
+                    Vector2 tp = coll.Center + topN * zombieDirection;
 
                     Vector2 bounceOut = hitCircle.Center - tp;
                     float mag = bounceOut.Length();
@@ -595,11 +595,11 @@ namespace TordaNor {
                     float fixDistW = coll.Radius / 2 + hitCircle.Radius - mag;
 
                     
-                    if (Math.Abs(left1N) > coll.Radius / 2) 
+                    if (Math.Abs(topN) > coll.Radius / 2) 
                     {
 
-                        float fixDistC1 = coll.Radius / 2 + hitCircle.Radius - Math.Abs(left1N);
-                        if (fixDistW < fixDistC1)
+                        float fixDistH = coll.Radius / 2 + hitCircle.Radius - Math.Abs(topN);
+                        if (fixDistW < fixDistH)
                         {
                             if (fixDistW > 0)
                             {
@@ -611,10 +611,10 @@ namespace TordaNor {
                         }
                         else
                         {
-                            if (fixDistC1 > 0)
+                            if (fixDistH > 0)
                             {
-                                Vector2 force = fixDistC1 * coll1Direction;
-                                if (left1N > 0)
+                                Vector2 force = fixDistH * zombieDirection;
+                                if (topN > 0)
                                 {
                                     Center += force;
                                     heroShield.adjustPosition(force);
@@ -668,12 +668,12 @@ namespace TordaNor {
                     if (hitCircle.Collided(coll))
                     {
 
-                        Vector2 coll1Direction = coll.FrontDirection;
-                        Vector2 coll2CenterSpot = hitCircle.Center - coll.Center;
+                        Vector2 zombieDirection = coll.FrontDirection;
+                        Vector2 heroCenterSpot = hitCircle.Center - coll.Center;
 
-                        float left1N = Vector2.Dot(coll2CenterSpot, coll1Direction);
+                        float topN = Vector2.Dot(heroCenterSpot, zombieDirection);
 
-                        Vector2 tp = coll.Center + left1N * coll1Direction;
+                        Vector2 tp = coll.Center + topN * zombieDirection;
 
                         Vector2 bounceOut = hitCircle.Center - tp;
                         float mag = bounceOut.Length();
@@ -683,11 +683,11 @@ namespace TordaNor {
                         float fixDistW = coll.Radius / 2 + hitCircle.Radius - mag;
 
 
-                        if (Math.Abs(left1N) > coll.Radius / 2)
+                        if (Math.Abs(topN) > coll.Radius / 2)
                         {
 
-                            float fixDistC1 = coll.Radius / 2 + hitCircle.Radius - Math.Abs(left1N);
-                            if (fixDistW < fixDistC1)
+                            float fixDistH = coll.Radius / 2 + hitCircle.Radius - Math.Abs(topN);
+                            if (fixDistW < fixDistH)
                             {
                                 if (fixDistW > 0)
                                 {
@@ -697,10 +697,10 @@ namespace TordaNor {
                             }
                             else
                             {
-                                if (fixDistC1 > 0)
+                                if (fixDistH > 0)
                                 {
-                                    Vector2 force = fixDistC1 * coll1Direction;
-                                    if (left1N > 0)
+                                    Vector2 force = fixDistH * zombieDirection;
+                                    if (topN > 0)
                                     {
                                         knockBackPoint = force;
                                     }

@@ -117,7 +117,7 @@ namespace TordaNor
             return heroList.First();
         }
 
-        public void Update(ref ZombieSet zombies, Boss Boss1, ObstacleSet obstacles, HeroSet heros)
+        public void Update(ref ZombieSet zombies, Boss boss, ObstacleSet obstacles, HeroSet heros)
         {
             for (int i = 0; i < heroList.Count; i++)
             {
@@ -127,7 +127,7 @@ namespace TordaNor
 
                 if (hero.getState() == Hero.State.alive)
                 {
-                    hero.Update(ref zombies, Boss1, obstacles, heros);
+                    hero.Update(ref zombies, boss, obstacles, heros);
                 }
 
                 // Clamps every hero, alive or not, to 2 units inside the world width and to y from

@@ -286,20 +286,20 @@ namespace TordaNor
 
         public virtual void InitializeObstacles()
         {
-            float h = 80;
-            float w = 25;
+            float yPos = 80;
+            float xPos = 25;
             for (int i = 0; i < 1; i++)
             {
-                obstacles.Add(new MudPatch(new Vector2(w, h),obstacles));
-                h += RandomFloat(100, 200);
+                obstacles.Add(new MudPatch(new Vector2(xPos, yPos),obstacles));
+                yPos += RandomFloat(100, 200);
                 obstacles.Last().TopOfAutoDrawSet();
             }
-            h = 20;
-            w = 20;
+            yPos = 20;
+            xPos = 20;
             for (int i = 0; i < 2; i++)
             {
-                obstacles.Add(new Rocks(new Vector2(w, h)));
-                h += 50;
+                obstacles.Add(new Rocks(new Vector2(xPos, yPos)));
+                yPos += 50;
             }
             for (int i = 0; i < 2; i++)
             {
@@ -308,49 +308,49 @@ namespace TordaNor
             //Random number of fire hazards
             for (int i = 0; i < 2; i++)
             {
-                h = RandomInt(30, 100);
-                w = RandomInt(20, 80);
-                obstacles.Add(new Fire1(new Vector2(w,h)));
+                yPos = RandomInt(30, 100);
+                xPos = RandomInt(20, 80);
+                obstacles.Add(new Fire1(new Vector2(xPos,yPos)));
             }
             heros.SetHerosOnTop();
             //Bushes                  
-            h = 70;
+            yPos = 70;
             for (int i = 0; i < 2; i++)
             {
-                obstacles.Add(new Bush(new Vector2(1, h)));
-                h += 140;
+                obstacles.Add(new Bush(new Vector2(1, yPos)));
+                yPos += 140;
             }
-            h = 40;
+            yPos = 40;
             for (int i = 0; i < 1; i++)
             {
-                obstacles.Add(new Bush(new Vector2(99, h)));
-                h += 100;
+                obstacles.Add(new Bush(new Vector2(99, yPos)));
+                yPos += 100;
             }
             //Trees
-            h = 120;
+            yPos = 120;
             for (int i = 0; i < 2; i++)
             {
-                obstacles.Add(new Tree(new Vector2(RandomFloat(1,25), h)));
-                h -= 60;
+                obstacles.Add(new Tree(new Vector2(RandomFloat(1,25), yPos)));
+                yPos -= 60;
             }
-            h = 120;
+            yPos = 120;
             for (int i = 0; i < 2; i++)
             {
-                obstacles.Add(new Tree(new Vector2(RandomFloat(75, 100), h)));
-                h -= 60;
+                obstacles.Add(new Tree(new Vector2(RandomFloat(75, 100), yPos)));
+                yPos -= 60;
             }
         }
 
         public virtual void InitializeZombies()
         {
-            float h = 100;
+            float yPos = 100;
             for (int i = 0; i < 2; i++)
             {
-                zombies.Insert(new BatZombie(new Vector2(RandomInt(20, 70), h + RandomInt(-30, 30)), drops, twoPlayerMode));
-                zombies.Insert(new ForestZombie(new Vector2(RandomInt(20, 70), h + RandomInt(-30, 30)), drops, twoPlayerMode));
-                zombies.Insert(new ForestZombie(new Vector2(RandomInt(20, 70), h + RandomInt(-30, 30)), drops, twoPlayerMode));
-                insertExtraDifficultyZombies(h);
-                h -= 40;
+                zombies.Insert(new BatZombie(new Vector2(RandomInt(20, 70), yPos + RandomInt(-30, 30)), drops, twoPlayerMode));
+                zombies.Insert(new ForestZombie(new Vector2(RandomInt(20, 70), yPos + RandomInt(-30, 30)), drops, twoPlayerMode));
+                zombies.Insert(new ForestZombie(new Vector2(RandomInt(20, 70), yPos + RandomInt(-30, 30)), drops, twoPlayerMode));
+                insertExtraDifficultyZombies(yPos);
+                yPos -= 40;
             }
             zombies.setAllHPBarsFront();
             zombies.AcquireTargets(heros);
@@ -785,13 +785,13 @@ namespace TordaNor
             Hero temp = heros.First();
             message3.Texture = "LoseOnePlayer";
             playFinish();
-            string h, a, s;
+            string hitText, obstacleText, shotsText;
             // With no shots fired, fixed text avoids division by zero.
             if (temp.getTotalShots() == 0)
             {
-                h = "0 % \n";
-                a = "0 % \n";
-                s = "0 \n";
+                hitText = "0 % \n";
+                obstacleText = "0 % \n";
+                shotsText = "0 \n";
             }
             else
             {
@@ -799,13 +799,13 @@ namespace TordaNor
                 // shots is 77.8, shown as 77%.
                 float hitPerc = (float)temp.getTotalHits() / (float)temp.getTotalShots() * 100;
                 float obsHitPerc = (float)temp.getTotalObsHits() / (float)temp.getTotalShots() * 100;
-                h = (int)hitPerc + "%\n";
-                a = (int)obsHitPerc + "%\n";
-                s = temp.getTotalShots() + "\n";
+                hitText = (int)hitPerc + "%\n";
+                obstacleText = (int)obsHitPerc + "%\n";
+                shotsText = temp.getTotalShots() + "\n";
             }
             string winner = "";
             setText(ref winner);
-            message3.Label = winner + "\nEnding stats:\n Total Shots Fired: " + s + "Hit Percentage: " + h + "Obstacle Hit Percentage: " + a; 
+            message3.Label = winner + "\nEnding stats:\n Total Shots Fired: " + shotsText + "Hit Percentage: " + hitText + "Obstacle Hit Percentage: " + obstacleText; 
             message3.AddToAutoDrawSet();
             
         }
@@ -827,43 +827,43 @@ namespace TordaNor
         public virtual void showTwoPlayerStats()
         {
             Hero temp = heros.First();
-            string h, a, s, winner = "";
+            string hitText, obstacleText, shotsText, winner = "";
             setText(ref winner);
             message3.Texture = "LoseTwoPlayer";
             playFinish();
             if (temp.getTotalShots() == 0)
             {
-                h = "0 % \n";
-                a = "0 % \n";
-                s = "0 \n";
+                hitText = "0 % \n";
+                obstacleText = "0 % \n";
+                shotsText = "0 \n";
             }
             else
             {
                 float hitPerc = (float)temp.getTotalHits() / (float)temp.getTotalShots() * 100;
                 float obsHitPerc = (float)temp.getTotalObsHits() / (float)temp.getTotalShots() * 100;
-                h = (int)hitPerc + "%\n";
-                a = (int)obsHitPerc + "%\n";
-                s = temp.getTotalShots() + "\n";
+                hitText = (int)hitPerc + "%\n";
+                obstacleText = (int)obsHitPerc + "%\n";
+                shotsText = temp.getTotalShots() + "\n";
             }
-            message3.Label = winner + "\n Lilly's Ending stats:\n Total Shots Fired: " + s + "Hit Percentage: " + h + "Obstacle Hit Percentage: " + a;
+            message3.Label = winner + "\n Lilly's Ending stats:\n Total Shots Fired: " + shotsText + "Hit Percentage: " + hitText + "Obstacle Hit Percentage: " + obstacleText;
             message3.AddToAutoDrawSet();
 
             temp = heros.Last();
             if (temp.getTotalShots() == 0)
             {
-                h = "0 % \n";
-                a = "0 % \n";
-                s = "0 \n";
+                hitText = "0 % \n";
+                obstacleText = "0 % \n";
+                shotsText = "0 \n";
             }
             else
             {
                 float hitPerc = (float)temp.getTotalHits() / (float)temp.getTotalShots() * 100;
                 float obsHitPerc = (float)temp.getTotalObsHits() / (float)temp.getTotalShots() * 100;
-                h = (int)hitPerc + "%\n";
-                a = (int)obsHitPerc + "%\n";
-                s = temp.getTotalShots() + "\n";
+                hitText = (int)hitPerc + "%\n";
+                obstacleText = (int)obsHitPerc + "%\n";
+                shotsText = temp.getTotalShots() + "\n";
             }
-            message3.Label += "\n Doggy's Ending stats:\n Total Shots Fired: " + s + "Hit Percentage: " + h + "Obstacle Hit Percentage: " + a;
+            message3.Label += "\n Doggy's Ending stats:\n Total Shots Fired: " + shotsText + "Hit Percentage: " + hitText + "Obstacle Hit Percentage: " + obstacleText;
             message3.AddToAutoDrawSet();
         }
 

@@ -70,18 +70,18 @@ namespace TordaNor
 
         public override void InitializeZombies()
         {
-            float constYPos = 100;
+            float yPos = 100;
             for (int i = 0; i < 2; i ++)
             {
-                zombies.Insert(new KelvinZombieOne(new Vector2(XNACS1Base.RandomInt(20, 70), constYPos + XNACS1Base.RandomInt(-30, 30)), drops, twoPlayerMode));
-                zombies.Insert(new KelvinZombieTwo(new Vector2(XNACS1Base.RandomInt(20, 70), constYPos + XNACS1Base.RandomInt(-30, 30)), drops, twoPlayerMode));
+                zombies.Insert(new KelvinZombieOne(new Vector2(XNACS1Base.RandomInt(20, 70), yPos + XNACS1Base.RandomInt(-30, 30)), drops, twoPlayerMode));
+                zombies.Insert(new KelvinZombieTwo(new Vector2(XNACS1Base.RandomInt(20, 70), yPos + XNACS1Base.RandomInt(-30, 30)), drops, twoPlayerMode));
                 // This one is pinned to x = 5 with a wider vertical spread, from -30 to +150.
-                zombies.Insert(new KelvinZombieOne(new Vector2(5, constYPos + XNACS1Base.RandomInt(-30, 150)), drops, twoPlayerMode));
+                zombies.Insert(new KelvinZombieOne(new Vector2(5, yPos + XNACS1Base.RandomInt(-30, 150)), drops, twoPlayerMode));
                 // Each pass adds 3 zombies plus the extras, so the two passes give 6 zombies at
                 // difficulty 0, 8 from difficulty 1, 10 from 3 and 14 from 4.
-                insertExtraDifficultyZombies(constYPos);
+                insertExtraDifficultyZombies(yPos);
                 // The two passes are centred on y = 100 and then y = 60.
-                constYPos -= 40;
+                yPos -= 40;
             }
             zombies.setAllHPBarsFront();
             zombies.AcquireTargets(heros);

@@ -913,9 +913,9 @@ namespace TordaNor
         /// </summary>
         public override void RemoveFromAutoDrawSet()
         {
-            foreach (MenuSelection XNACS1Prim in menuList)
+            foreach (MenuSelection selection in menuList)
             {
-                XNACS1Prim.RemoveFromAutoDrawSet();
+                selection.RemoveFromAutoDrawSet();
             }
 
             Tommy.RemoveFromAutoDrawSet();

@@ -191,8 +191,8 @@ class ScoreBoard : BaseMenu
         float xCenter, yCenter;
         xCenter = (worldMaxX + worldMinX) / 2f;
         yCenter = (worldMaxY + worldMinY) / 2f;
-        MenuSelection e3 = new MenuSelection(new Vector2(xCenter, yCenter - 24f), "menuExit");
-        menuList.AddLast(e3);
+        MenuSelection exit = new MenuSelection(new Vector2(xCenter, yCenter - 24f), "menuExit");
+        menuList.AddLast(exit);
     }
 
     public override void Update()

@@ -159,10 +159,10 @@ namespace TordaNor
         {
             // A dead letter found for this character is moved back into the label at the
             // label's current letter size. Its y and colour are the ones it had when it was created.
-            Alphabet create = findDeadLetter(letter);
-            if (create != null)
+            Alphabet currentLetter = findDeadLetter(letter);
+            if (currentLetter != null)
             {
-                create.setLetterSize(letterSize);
+                currentLetter.setLetterSize(letterSize);
                 switch (currAlignment)
                 {
                     case Alignment.Left:
@@ -172,19 +172,19 @@ namespace TordaNor
                             // placed, and then the cursor is pulled back a third of that step so
                             // the next letter fits closer.
                             xPos += letterSize / 2.9f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                             xPos -= letterSize / 2.9f / 3;
                         }
                         else if (letter == 'm' || letter == 'M')
                         {
                             xPos += letterSize / 1.9f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                             xPos += letterSize / 13;
                         }
                         else
                         {
                             xPos += letterSize / 2.22f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                         }
                         break;
                     case Alignment.Right:
@@ -211,7 +211,7 @@ namespace TordaNor
                         }
                         // Right alignment keeps the new letter fixed at xPos and shifts every
                         // earlier letter left by its width, so the text grows toward the left.
-                        create.CenterX = xPos;
+                        currentLetter.CenterX = xPos;
                         break;
                     case Alignment.Center:
                         if (letter == 'i' || letter == 'I')
@@ -224,7 +224,7 @@ namespace TordaNor
                             // the step and the cursor moves right by half. For a normal letter
                             // with size 8 that is 8 / 4.44 ≈ 1.8 each way.
                             xPos += letterSize / 5.8f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                             xPos -= letterSize / 2.9f / 6;
                         }
                         else if (letter == 'm' || letter == 'M')
@@ -234,7 +234,7 @@ namespace TordaNor
                                 move.CenterX -= letterSize / 3.8f;
                             }
                             xPos += letterSize / 3.8f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                         }
                         else
                         {
@@ -243,12 +243,12 @@ namespace TordaNor
                                 move.CenterX -= letterSize / 4.44f;
                             }
                             xPos += letterSize / 4.44f;
-                            create.CenterX = xPos;
+                            currentLetter.CenterX = xPos;
                         }
                         break;
                 }
-                create.AddToAutoDrawSet();
-                labelList.AddLast(create);
+                currentLetter.AddToAutoDrawSet();
+                labelList.AddLast(currentLetter);
             }
             else
             {
@@ -257,19 +257,19 @@ namespace TordaNor
                     case Alignment.Left:
                         if (letter == 'i' || letter == 'I')
                         {
-                            create = new Alphabet(new Vector2(xPos += letterSize / 2.9f, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos += letterSize / 2.9f, yPos), letter, color, letterSize);
                             xPos -= letterSize / 2.9f / 3;
                         }
                         else if (letter == 'm' || letter == 'M')
                         {
-                            create = new Alphabet(new Vector2(xPos += letterSize / 1.9f, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos += letterSize / 1.9f, yPos), letter, color, letterSize);
                             // An 'M' leaves letterSize / 13 (≈ 0.62 at size 8) more room after it,
                             // the same as in the reused-letter branch.
                             xPos += letterSize / 13;
                         }
                         else
                         {
-                            create = new Alphabet(new Vector2(xPos += letterSize / 2.22f, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos += letterSize / 2.22f, yPos), letter, color, letterSize);
                         }
                         break;
                     case Alignment.Right:
@@ -279,7 +279,7 @@ namespace TordaNor
                             {
                                 move.CenterX -= letterSize / 2.9f;
                             }
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                         }
                         else if (letter == 'm' || letter == 'M')
                         {
@@ -287,7 +287,7 @@ namespace TordaNor
                             {
                                 move.CenterX -= letterSize / 1.9f;
                             }
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                         }
                         else
                         {
@@ -295,7 +295,7 @@ namespace TordaNor
                             {
                                 move.CenterX -= letterSize / 2.22f;
                             }
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                         }
                         break;
                     case Alignment.Center:
@@ -306,7 +306,7 @@ namespace TordaNor
                                 move.CenterX -= letterSize / 5.8f;
                             }
                             xPos += letterSize / 5.8f;
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                             xPos -= letterSize / 2.9f / 6;
                         }
                         else if (letter == 'm' || letter == 'M')
@@ -316,7 +316,7 @@ namespace TordaNor
                                 move.CenterX -= letterSize / 3.8f;
                             }
                             xPos += letterSize / 3.8f;
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                         }
                         else
                         {
@@ -325,12 +325,12 @@ namespace TordaNor
                                 move.CenterX -= letterSize / 4.44f;
                             }
                             xPos += letterSize / 4.44f;
-                            create = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
+                            currentLetter = new Alphabet(new Vector2(xPos, yPos), letter, color, letterSize);
                         }
                         break;
                 }
-                create.AddToAutoDrawSet();
-                labelList.AddLast(create);
+                currentLetter.AddToAutoDrawSet();
+                labelList.AddLast(currentLetter);
             }
         }
 

@@ -496,8 +496,8 @@ namespace TordaNor
                 {
                     MoveSpitFromShield(aHero.getShield(), weaponList.ElementAt(wepCount));
                 }
-                Hero collidedZombie = weaponList.ElementAt(wepCount).HeroBulletCollision(aHero);
-                if (collidedZombie != null && !collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.dead)
+                Hero collidedHero = weaponList.ElementAt(wepCount).HeroBulletCollision(aHero);
+                if (collidedHero != null && !collidedHero.hasShield() && collidedHero.getState() != Hero.State.dead)
                 {
                     Weapon temp = weaponList.ElementAt(wepCount);
                     temp.RemoveFromAutoDrawSet();
@@ -520,7 +520,7 @@ namespace TordaNor
                     if (hasStun)
                         aHero.addStunTimer(stunTimer);
                 }
-                else if (collidedZombie != null && collidedZombie.hasShield() && collidedZombie.getState() != Hero.State.dead)
+                else if (collidedHero != null && collidedHero.hasShield() && collidedHero.getState() != Hero.State.dead)
                 {
                     Weapon temp = weaponList.ElementAt(wepCount);
                     temp.Velocity = -temp.Velocity;
@@ -529,15 +529,15 @@ namespace TordaNor
             return false;
         }
 
-        public void setTextureTint(Color a)
+        public void setTextureTint(Color color)
         {
             for (int i = 0; i < deadweaponList.Count; i++)
             {
-                deadweaponList.ElementAt(i).TextureTintColor = a;
+                deadweaponList.ElementAt(i).TextureTintColor = color;
             }
             for (int i = 0; i < weaponList.Count; i++)
             {
-                weaponList.ElementAt(i).TextureTintColor = a;
+                weaponList.ElementAt(i).TextureTintColor = color;
             }
         }
         public void multiplySize(float num)
@@ -625,8 +625,8 @@ namespace TordaNor
         {
             for (int wepCount = 0; wepCount < weaponList.Count; wepCount++)
             {
-                Shield shroom = weaponList.ElementAt(wepCount).ShieldBulletCollision(aShield);
-                if (shroom != null)
+                Shield hitShield = weaponList.ElementAt(wepCount).ShieldBulletCollision(aShield);
+                if (hitShield != null)
                 {
                     Weapon temp = weaponList.ElementAt(wepCount);
                     MoveSpitFromShield(aShield, temp);

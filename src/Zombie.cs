@@ -237,11 +237,11 @@ namespace TordaNor
         /// </summary>
         protected virtual void beginHappyState()
         {
-            int bomb = XNACS1Base.RandomInt(1, 100);
+            int friendRoll = XNACS1Base.RandomInt(1, 100);
          
            
             
-            if (bomb == 2 && currState != State.Friend)
+            if (friendRoll == 2 && currState != State.Friend)
             {
                 XNACS1Base.PlayACue("LillyOMGBesties");
                 currState = State.Friend;
@@ -678,15 +678,15 @@ namespace TordaNor
             double angle = Math.Atan2(y, x);
             double radian2Degree = angle * 180 / Math.PI;
             float d = (float)Math.Round(radian2Degree) - 90;
-            double yV = Math.Cos(angle) * (speed);
-            double xV = Math.Sin(angle) * (speed);
+            double xV = Math.Cos(angle) * (speed);
+            double yV = Math.Sin(angle) * (speed);
             //DONT MOVE IF WITHIN A CERTAIN DISTANCE OF LILLY
             if ((Math.Abs(x) > 5 || Math.Abs(y) > 5))
             {
-                CenterX -= (float)yV;
-                CenterY -= (float)xV;
-                dmgShield.AdjustX((-(float)yV));
-                dmgShield.AdjustY((-(float)xV));
+                CenterX -= (float)xV;
+                CenterY -= (float)yV;
+                dmgShield.AdjustX((-(float)xV));
+                dmgShield.AdjustY((-(float)yV));
             }
             hitCircle.Center = Center;
             RotateAngle = d;
@@ -707,15 +707,15 @@ namespace TordaNor
             double angle = Math.Atan2(y, x);
             double radian2Degree = angle * 180 / Math.PI;
             float d = (float)Math.Round(radian2Degree) - 90;
-            double yV = Math.Cos(angle) * (speed);
-            double xV = Math.Sin(angle) * (speed);
+            double xV = Math.Cos(angle) * (speed);
+            double yV = Math.Sin(angle) * (speed);
             //DONT MOVE IF WITHIN A CERTAIN DISTANCE OF LILLY
             if ((Math.Abs(x) > 17 || Math.Abs(y) > 17))
             {
-                CenterX -= (float)yV;
-                CenterY -= (float)xV;
-                dmgShield.AdjustX((-(float)yV));
-                dmgShield.AdjustY((-(float)xV));
+                CenterX -= (float)xV;
+                CenterY -= (float)yV;
+                dmgShield.AdjustX((-(float)xV));
+                dmgShield.AdjustY((-(float)yV));
             }
             hitCircle.Center = Center;
             RotateAngle = d;
@@ -732,14 +732,14 @@ namespace TordaNor
             double angle = Math.Atan2(y, x);
             double radian2Degree = angle * 180 / Math.PI;
             float d = (float)Math.Round(radian2Degree) - 90;
-            double yV = Math.Cos(angle) * (speed);
-            double xV = Math.Sin(angle) * (speed);
+            double xV = Math.Cos(angle) * (speed);
+            double yV = Math.Sin(angle) * (speed);
             if ((Math.Abs(x) > 40 || Math.Abs(y) > 40))
             {
-                CenterX -= (float)yV;
-                CenterY -= (float)xV;
-                dmgShield.AdjustX((-(float)yV));
-                dmgShield.AdjustY((-(float)xV));
+                CenterX -= (float)xV;
+                CenterY -= (float)yV;
+                dmgShield.AdjustX((-(float)xV));
+                dmgShield.AdjustY((-(float)yV));
             }
             else
             {
@@ -768,14 +768,14 @@ namespace TordaNor
             double angle = Math.Atan2(y, x);
             double radian2Degree = angle * 180 / Math.PI;
             float d = (float)Math.Round(radian2Degree) - 90;
-            double yV = Math.Cos(angle) * (speed);
-            double xV = Math.Sin(angle) * (speed);
+            double xV = Math.Cos(angle) * (speed);
+            double yV = Math.Sin(angle) * (speed);
             if ((Math.Abs(x) > 15  || Math.Abs(y) > 15 ))
             {
-                CenterX -= (float)yV;
-                CenterY -= (float)xV;
-                dmgShield.AdjustX((-(float)yV));
-                dmgShield.AdjustY((-(float)xV));
+                CenterX -= (float)xV;
+                CenterY -= (float)yV;
+                dmgShield.AdjustX((-(float)xV));
+                dmgShield.AdjustY((-(float)yV));
             }
             hitCircle.Center = Center;
             RotateAngle = d;

@@ -40,11 +40,11 @@ namespace TordaNor
 
 		public void pointAt(Vector2 point)
 		{
-			var mouseY = this.CenterY - point.Y;
-			var mouseX = this.CenterX - point.X;
+			var dy = this.CenterY - point.Y;
+			var dx = this.CenterX - point.X;
 			// The vector runs from the point to the selector, so the angle is opposite to the
 			// point. The 200 degree shift lines the arm texture up with the pointer.
-			var angle = Math.Atan2 (mouseY, mouseX);
+			var angle = Math.Atan2 (dy, dx);
 			var radToDegrees = angle * 180 / Math.PI;
 			var armAngle = (float)Math.Round (radToDegrees, 0);
 			armAngle -= 200;

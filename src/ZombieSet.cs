@@ -182,17 +182,17 @@ namespace TordaNor
             for(int i = 0; i < this.zombieSet.Count; i++)
             {
                 Zombie curr = this.zombieSet.ElementAt(i);
-                float dif1 = center.X - curr.CenterX;
-                float dif2 = center.Y - curr.CenterY;
-                if(dif1 < 0)
+                float deltaX = center.X - curr.CenterX;
+                float deltaY = center.Y - curr.CenterY;
+                if(deltaX < 0)
                 {
-                    dif1 *= -1;
+                    deltaX *= -1;
                 }
-                if(dif2 < 0)
+                if(deltaY < 0)
                 {
-                    dif2 *= -1;
+                    deltaY *= -1;
                 }
-                if(dif1 < 50 && dif2 < 50)
+                if(deltaX < 50 && deltaY < 50)
                 {
                     //addition to totalscore
                     totalScore = totalScore + (int)(currChain * curr.getMaxHp() * 0.9f);
@@ -274,21 +274,21 @@ namespace TordaNor
             {
                 // Each pass scans from the tail past any Angry or Friend zombies, stopping their
                 // vertical movement, and removes the first zombie of any other state.
-                int ii = this.zombieSet.Count - 1;
-                Zombie current = this.zombieSet.ElementAt(ii);
+                int index = this.zombieSet.Count - 1;
+                Zombie current = this.zombieSet.ElementAt(index);
                 while ((current.getState() == Zombie.State.Angry) || (current.getState() == Zombie.State.Friend))
                 {
                     current.VelocityY = 0;
                     current.getDmgShield().setVelocity(current.Velocity);
-                    ii--;
+                    index--;
                     // Once only Angry or Friend zombies remain, each later pass finds nothing to
                     // remove and makes no change.
-                    if (ii < 0)
+                    if (index < 0)
                     {
                         current = null;
                         break;
                     }
-                    current = this.zombieSet.ElementAt(ii);
+                    current = this.zombieSet.ElementAt(index);
                 }
                 if (current != null)
                 {

@@ -14,7 +14,7 @@ namespace TordaNor
     public class DamageShield
     {
         readonly LinkedList<Particle> particleList;
-        public DamageShield(Color a, Vector2 center, float changeSpeed)
+        public DamageShield(Color tint, Vector2 center, float changeSpeed)
         {
             particleList = new LinkedList<Particle>();
             // Loop runs once, so the shield holds exactly one particle.
@@ -27,7 +27,7 @@ namespace TordaNor
                                                     Particle.ColorChangeState.off, changeSpeed)
                 {
                     Velocity = new Vector2(XNACS1Base.RandomFloat(-1,1)*0.001f,XNACS1Base.RandomFloat(-1,1)*0.001f),
-                    TextureTintColor = a
+                    TextureTintColor = tint
                 };
                 particleList.AddLast(particle);
                 particle.AddToAutoDrawSet();
@@ -56,29 +56,29 @@ namespace TordaNor
             {
                 Particle particle = particleList.ElementAt(i);
                 particle.Update();
-                float mouseDistX = center.X - particle.CenterX;
-                float mouseDistY = center.Y - particle.CenterY;
+                float distX = center.X - particle.CenterX;
+                float distY = center.Y - particle.CenterY;
 
                 // Beyond 3 units on an axis, the velocity is reversed and one step taken back
                 // toward the centre.
-                if ((mouseDistX > 3 || mouseDistX < -3))
+                if ((distX > 3 || distX < -3))
                 {
                     particle.VelocityX = -particle.VelocityX;
                     particle.CenterX += particle.VelocityX;
                 }
-                if ((mouseDistY > 3 || mouseDistY < -3))
+                if ((distY > 3 || distY < -3))
                 {
                     particle.VelocityY = -particle.VelocityY;
                     particle.CenterY += particle.VelocityY;
                 }
 
                 // Beyond 5 units, the particle is snapped onto the centre on that axis.
-                if ((mouseDistX > 5 || mouseDistX < -5))
+                if ((distX > 5 || distX < -5))
                 {
                     particle.VelocityX = -particle.VelocityX;
                     particle.CenterX = center.X;
                 }
-                if ((mouseDistY > 5 || mouseDistY < -5))
+                if ((distY > 5 || distY < -5))
                 {
                     particle.VelocityY = -particle.VelocityY;
                     particle.CenterY = center.Y;

@@ -83,12 +83,9 @@ namespace TordaNor
         {
             drop.Hide();
         }
-        /// <summary>
-        /// Despite the name, delta is an absolute position, not an offset.
-        /// </summary>
-        public void Move(Vector2 delta)
+        public void Move(Vector2 position)
         {
-            Center = delta;
+            Center = position;
             drop.updateParticles(Center);
         }
         public void destroyParticles()
