@@ -29,7 +29,7 @@ namespace TordaNor
             Texture = "angrybatzombie";
 
             SetTextureSpriteSheet("angrybatzombie", 4, 5, 0);
-            SetTextureSpriteAnimationFrames(0, 0, 1, 4, (int)(speed * 10), SpriteSheetAnimationMode.Forward);
+            SetTextureSpriteAnimationFrames(0, 0, 1, 4, (int)(speed * 10), SpriteSheetAnimationMode.AnimateForward);
             UseSpriteSheet = true;
             UseSpriteSheetAnimation = true;
 

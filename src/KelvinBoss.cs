@@ -39,7 +39,7 @@ namespace TordaNor
 
 
             SetTextureSpriteSheet("kelvinboss", 4, 3, 0);
-            SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.Forward);
+            SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.AnimateForward);
             Width = 20;
             Height = 18;
 

@@ -28,7 +28,7 @@ namespace TordaNor
             Texture = "kelvinAngrySheet";
 
             SetTextureSpriteSheet("kelvinAngrySheet", 4, 3, 0);
-            SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.Forward);
+            SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.AnimateForward);
             UseSpriteSheet = true;
             UseSpriteSheetAnimation = true;
 

@@ -20,7 +20,7 @@ namespace TordaNor
         {
             this.Texture = "skiangry";
             this.SetTextureSpriteSheet("skiangry", 4, 3, 0);
-            this.SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.Forward);
+            this.SetTextureSpriteAnimationFrames(0, 0, 0, 2, (int)(speed * 10), SpriteSheetAnimationMode.AnimateForward);
             this.UseSpriteSheet = true;
             this.UseSpriteSheetAnimation = true;
 

@@ -9,7 +9,6 @@ namespace XNACS1Lib
     public enum SpriteSheetAnimationMode
     {
         AnimateForward,
-        Forward = AnimateForward,
         Stop
     }
 
