@@ -45,7 +45,7 @@ namespace TordaNor
                 // The lifetime is 6–7 times a factor of 0–0.3 times lifetimeMult, so with a
                 // multiplier of 1 it runs from 0 up to 2.1.
                 float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "pinkheart",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2), XNACS1Base.RandomFloat(1, 10) * sM, "pinkheart",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 // Each axis is the product of two values in −1..1, which bunches speeds toward
@@ -68,14 +68,14 @@ namespace TordaNor
             for (int i = 0; i < numparts; i++)
             {
                 float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "lpinkheart",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2), XNACS1Base.RandomFloat(1, 10) * sM, "lpinkheart",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.VelocityY = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
                 currpart.setState(Particle.State.dead);
                 currpart.RemoveFromAutoDrawSet();
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM,"flare1",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2), XNACS1Base.RandomFloat(1, 10) * sM,"flare1",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 currpart = particleList.Last();
                 currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;
@@ -89,7 +89,7 @@ namespace TordaNor
             for (int i = 0; i < numparts; i++)
             {
                 float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM,"ballwhite",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2), XNACS1Base.RandomFloat(1, 10) * sM,"ballwhite",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 currpart.TextureTintColor = Color.HotPink;
@@ -101,7 +101,7 @@ namespace TordaNor
             for (int i = 0; i < numparts; i++)
             {
                 float rlifetime = XNACS1Base.RandomFloat(6, 7) * XNACS1Base.RandomFloat(0, 0.3f) * lifetimeMult;
-                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2 + 0), XNACS1Base.RandomFloat(1, 10) * sM, "flare2",
+                particleList.AddLast(new Particle(new Vector2(50, wMaxY / 2), XNACS1Base.RandomFloat(1, 10) * sM, "flare2",
                     true, rlifetime, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off,0));
                 Particle currpart = particleList.Last();
                 currpart.VelocityX = XNACS1Base.RandomFloat(-1, 1) * XNACS1Base.RandomFloat(-1, 1) * vM;

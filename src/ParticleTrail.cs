@@ -25,8 +25,7 @@ namespace TordaNor
             particles = new LinkedList<Particle>();
             for (int i = 0; i < numParts; i++)
             {
-                Color color;
-                color = new Color();
+                Color color = new Color();
 
                 // Each enabled channel gets a random value from 1 to 254; disabled channels stay 0
                 // and alpha is forced to 255.

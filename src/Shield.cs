@@ -78,14 +78,14 @@ namespace TordaNor
             // Scaling after the field initializer means rotationSpeed 2 gives about 0.419 rad per
             // step at a multiplier of 1.
             m_dAngle *= rotationSpeed;
-            Color retColor = Color.Red;
+            Color haloColor = Color.Red;
             // Red starts at 255, so subtracting 5 to 24 leaves red between 231 and 250 with no
             // byte wraparound.
-            retColor.R -= (Byte)XNACS1Base.RandomInt(5, 25);
-            retColor.B = (Byte)(XNACS1Base.RandomInt(1, 255));
-            retColor.G = 0;
-            retColor.A = 255;
-            Halo.TextureTintColor = retColor;
+            haloColor.R -= (Byte)XNACS1Base.RandomInt(5, 25);
+            haloColor.B = (Byte)(XNACS1Base.RandomInt(1, 255));
+            haloColor.G = 0;
+            haloColor.A = 255;
+            Halo.TextureTintColor = haloColor;
 
             // Code to hide shield
             HideShield();
@@ -114,11 +114,11 @@ namespace TordaNor
             Halo = new Particle(initPos, 8f, "halo", true, 999999, Particle.ColorChangeState.off, Particle.ColorChangeState.off, Particle.ColorChangeState.off, 1f);
             Halo.AddToAutoDrawSet();
             Halo.VelocityX = 0f;
-            Color retColor = Color.Red;
-            retColor.R -= (Byte)(XNACS1Base.RandomInt(5, 25));
-            retColor.B = (Byte)(XNACS1Base.RandomInt(1, 25));
-            retColor.G = (Byte)(XNACS1Base.RandomInt(1, 25));
-            retColor.A = 255;
+            Color haloColor = Color.Red;
+            haloColor.R -= (Byte)(XNACS1Base.RandomInt(5, 25));
+            haloColor.B = (Byte)(XNACS1Base.RandomInt(1, 25));
+            haloColor.G = (Byte)(XNACS1Base.RandomInt(1, 25));
+            haloColor.A = 255;
             Halo.TextureTintColor = color1;
 
             // hide our shield
